@@ -1,21 +1,5 @@
 using UnityEngine;
 
-public enum Sounds{
-	aimIn,
-	bossShot,
-	crowShot,
-	gunDecline,
-	gunEmpty,
-	reload,
-	shot1_s,
-	shot1_d,
-	shot2_d,
-	shotCombine,
-	shotFireDemon,
-	shotSniper,
-	shotGatling,
-	snowManKill
-}
 public class AudioManager: MonoInstance<AudioManager>
 {
 	public GameObject[] sounds;
@@ -66,7 +50,7 @@ public class AudioManager: MonoInstance<AudioManager>
      
     public void recover () {
         for(int i = 0; i < sounds.Length; i++){
-			if(i == (int)Sounds.snowManKill)continue;
+			if(i == (int)Sounds.shotRush)continue;
 			if(flag[i]){
 				sounds[i].GetComponent<AudioSource>().Play();
 			}

@@ -176,7 +176,7 @@ public class CachingLoadExample:DontDestroyObject<CachingLoadExample> {
 	}
 
 	void finshBack(int num){
-		if(MonoInstance<GlobeMenu>.instance.menuType == MenuType.mainMenu){
+		if(MonoInstance<GlobeMenu>.instance.menuType == MenuType.main){
 			if(Globedata.gunNum == num){
 				MonoInstance<GlobeMenu>.instance.UI.gunMainNow = changeObjectMain(obj);
 			}else{
@@ -203,7 +203,7 @@ public class CachingLoadExample:DontDestroyObject<CachingLoadExample> {
 				finshBack(num);
 				
 				AssetBundleManager.Unload(num, version);
-			}else if(MonoInstance<GlobeMenu>.instance.menuType == MenuType.mainMenu && bundle != null){
+			}else if(MonoInstance<GlobeMenu>.instance.menuType == MenuType.main && bundle != null){
 				//load to show
 				obj = Instantiate(bundle.mainAsset) as GameObject;
 				

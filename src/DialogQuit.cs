@@ -90,7 +90,7 @@ public class DialogQuit : MonoBehaviour, OnButtonClickListener {
         // are not -1.
         if (!buttonYes.active)
         {
-            if (GameData.GetGameData(DataName.guide + 0, 0) != 0 && (!Globedata.isShowDaily) && Platform.GetServerTime() != -1 && Platform.GetBonusDayCount()!=-1) 
+            if (GameData.GetGameData(DataName.guide + "" + 0, 0) != 0 && (!Globedata.isShowDaily) && Platform.GetServerTime() != -1 && Platform.GetBonusDayCount()!=-1) 
             {
                 Globedata.isShowDaily = true;
                 MonoInstance<GlobeMenu>.instance.UI.uiGetter.dialogDaily.initDialog();

@@ -62,7 +62,7 @@ public class DialogReward : MonoBehaviour {
 			labelGem.text = costNum.ToString();
 			spriteGem.gameObject.SetActiveRecursively(true);
 		}
-		if (GameData.GetGameData (DataName.gun + 31, 0) == 1) {
+		if (GameData.GetGameData (DataName.gun + "" + 31, 0) == 1) {
 			labelBig.text="X100";
 			spriteBig.spriteName = "ui_shop_qt14";
 		}

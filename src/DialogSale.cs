@@ -20,8 +20,8 @@ public class DialogSale : MonoBehaviour, OnButtonClickListener {
             {
                 Platform.FlurryLogEvent(8000);
                 GameData.SetGemNum(Globedata.gemNum-Globedata.SalePrice);
-                GameData.SetGameData(DataName.gun + 32, 1);
-                GameData.SetGameData(DataName.gun + 33, 1);
+                GameData.SetGameData(DataName.gun + "" + 32, 1);
+                GameData.SetGameData(DataName.gun + "" + 33, 1);
                 GameData.SetGameData(DataName.saleFlag, 1);
                 MonoInstance<GlobeMenu>.instance.UI.initMoneyLabel();
                 gameObject.SetActiveRecursively(false);

@@ -27,7 +27,7 @@ public class DialogWindow : MonoBehaviour,DialogBase {
         buttonOff.SetActiveRecursively(false);
         nameNo.text = "No";
         nameYes.text = "Yes";
-        if (windowType == WindowType.power)
+        if (windowType == WindowType.energy)
         {
             labelName.text = "Lack of energy";
             labelText.text = "Cost " + GameData.GetPowerGem() + " Gems to recover energy?";
@@ -144,7 +144,7 @@ public class DialogWindow : MonoBehaviour,DialogBase {
             MonoInstance<GlobeMenu>.instance.UI.setMoneyShow();
             gameObject.SetActiveRecursively(false);
         }
-        else if (windowType == WindowType.power)
+        else if (windowType == WindowType.energy)
         {
             int gem = GameData.GetPowerGem();
             if (Globedata.gemNum >= gem)
@@ -233,7 +233,7 @@ public class DialogWindow : MonoBehaviour,DialogBase {
         {
             gameObject.SetActiveRecursively(false);
         }
-        else if (windowType == WindowType.power)
+        else if (windowType == WindowType.energy)
         {
             gameObject.SetActiveRecursively(false);
         }

@@ -4,26 +4,6 @@ using UnityEngine;
 /// Screen to open in the menu scene; GlobeMenu.Awake picks one from Globedata.nextScene and Start
 /// shows it.
 /// </summary>
-public enum MenuType
-{
-	//菜单状态类型
-	main,
-	profile,
-	encyclopedia,
-	set,
-	task,
-	speMode,
-	gunShop,
-	gunWarehouse,
-	shoutItem,
-	configure,
-	help,
-	first,
-	part1,
-	part2,
-	ok,
-};
-
 public class GlobeMenu : MonoInstance<GlobeMenu> 
 {
 	public MenuType menuType;

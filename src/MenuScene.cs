@@ -62,6 +62,7 @@ public class MenuScene : MonoBehaviour , OnButtonClickListener
 	private const int Button_GetMoney = 200;
 	private const int BUTTON_MainGunLeft = 300;
 	private const int BUTTON_MainGunRight = 301;
+	private const int BUTTON_Play = 302;
 	private int tempNum;
 	private float tempTime;
 
@@ -76,7 +77,7 @@ public class MenuScene : MonoBehaviour , OnButtonClickListener
 		if (!Globedata.isFirstLog) {
 			Globedata.isFirstLog = true;
 			Platform.ShowFullScreenSmall ();
-			if (GameData.GetGameData (DataName.guide + 0, 0) != 0 && !Globedata.isShowDaily && Platform.GetServerTime () != -1 && Platform.GetBonusDayCount () != -1) {
+			if (GameData.GetGameData (DataName.guide + "" + 0, 0) != 0 && !Globedata.isShowDaily && Platform.GetServerTime () != -1 && Platform.GetBonusDayCount () != -1) {
 				Globedata.isShowDaily = true;
 				MonoInstance<GlobeMenu>.instance.UI.uiGetter.dialogDaily.initDialog ();
 			}
@@ -532,6 +533,7 @@ public class MenuScene : MonoBehaviour , OnButtonClickListener
 				break;
 
 			case BUTTON_InterCombine:
+				MonoInstance<GlobeMenu>.instance.UI.isCombineClick ();
 				break;
 
 			case BUTTON_SpeReset:
@@ -609,6 +611,15 @@ public class MenuScene : MonoBehaviour , OnButtonClickListener
 
 			case BUTTON_MainGunRight:
 				MonoInstance<GlobeMenu>.instance.UI.mainChange (false);
+				break;
+
+			case BUTTON_Play:
+				if (MonoInstance<GlobeMenu>.instance.UI.isPlaying) {
+					Globedata.levelNum = MonoInstance<GlobeMenu>.instance.taskNum + (MonoInstance<GlobeMenu>.instance.chapterNum - 1) * 10;
+				}
+				Globedata.isSpeGame = !MonoInstance<GlobeMenu>.instance.UI.isPlaying;
+				Globedata.nextScene = 0;
+				Application.LoadLevel ("loading");
 				break;
 
 			}
@@ -772,6 +783,7 @@ public class MenuScene : MonoBehaviour , OnButtonClickListener
 
 		GameHelper.InitButtonClickListener (MonoInstance<GlobeMenu>.instance.UI.uiGetter.mainGunLeft, BUTTON_MainGunLeft, this);
 		GameHelper.InitButtonClickListener (MonoInstance<GlobeMenu>.instance.UI.uiGetter.mainGunRight, BUTTON_MainGunRight, this);
+		GameHelper.InitButtonClickListener (MonoInstance<GlobeMenu>.instance.UI.uiGetter.ButtonPlay, BUTTON_Play, this);
 	}
 
 	/// <summary>

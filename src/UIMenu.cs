@@ -482,7 +482,7 @@ public class UIMenu : MonoBehaviour {
 				uiGetter.buttonGunRight.active = false;
 			}
 		}
-		if(GameData.GetGameData(DataName.gun + (MonoInstance<GlobeMenu>.instance.gunNum), 0) == 0){
+		if(GameData.GetGameData(DataName.gun + "" + (MonoInstance<GlobeMenu>.instance.gunNum), 0) == 0){
 			uilab = uiGetter.buttonBuy.transform.FindChild("Label").gameObject.GetComponent<UILabel>();
 			// Gun 31 cannot be bought and shows "Only Spin" with no price.
 			if(MonoInstance<GlobeMenu>.instance.gunNum == 31){
@@ -544,8 +544,8 @@ public class UIMenu : MonoBehaviour {
 		
 		// Upgrade levels are stored from -1 (none bought) to 9; adding 1 gives the index of the
 		// next price and the value 10 means fully upgraded.
-		int tnum = GameData.GetGameData(DataName.atk + MonoInstance<GlobeMenu>.instance.gunNum, -1) + 1;
-		if(GameData.GetGameData(DataName.gun + (MonoInstance<GlobeMenu>.instance.gunNum), 0) == 0){
+		int tnum = GameData.GetGameData(DataName.atk + "" + MonoInstance<GlobeMenu>.instance.gunNum, -1) + 1;
+		if(GameData.GetGameData(DataName.gun + "" + (MonoInstance<GlobeMenu>.instance.gunNum), 0) == 0){
 			uiGetter.buttonGunAdd1.SetActiveRecursively(false);
 			uiGetter.buttonGunAdd2.SetActiveRecursively(false);
 			uiGetter.buttonGunAdd3.SetActiveRecursively(false);
@@ -569,7 +569,7 @@ public class UIMenu : MonoBehaviour {
 				uiGetter.labelMax[0].active = false;
 				uiGetter.labelGunInfoPrice[0].GetComponent<UILabel>().text = Globedata.atk_priceArray[MonoInstance<GlobeMenu>.instance.gunNum][tnum].ToString();
 			}
-			tnum = GameData.GetGameData(DataName.reload + (MonoInstance<GlobeMenu>.instance.gunNum), -1) + 1;
+			tnum = GameData.GetGameData(DataName.reload + "" + (MonoInstance<GlobeMenu>.instance.gunNum), -1) + 1;
 			if(tnum == 10){
 				uiGetter.buttonGunAdd2.SetActiveRecursively(false);
 				uiGetter.labelMax[1].active = true;
@@ -577,7 +577,7 @@ public class UIMenu : MonoBehaviour {
 				uiGetter.labelGunInfoPrice[1].GetComponent<UILabel>().text = Globedata.ref_priceArray[MonoInstance<GlobeMenu>.instance.gunNum][tnum].ToString();
 				uiGetter.labelMax[1].active = false;
 			}
-			tnum = GameData.GetGameData(DataName.stability + (MonoInstance<GlobeMenu>.instance.gunNum), -1) + 1;
+			tnum = GameData.GetGameData(DataName.stability + "" + (MonoInstance<GlobeMenu>.instance.gunNum), -1) + 1;
 			if(tnum == 10){
 				uiGetter.buttonGunAdd3.SetActiveRecursively(false);
 				uiGetter.labelMax[2].active = true;
@@ -585,7 +585,7 @@ public class UIMenu : MonoBehaviour {
 				uiGetter.labelGunInfoPrice[2].GetComponent<UILabel>().text = Globedata.sta_priceArray[MonoInstance<GlobeMenu>.instance.gunNum][tnum].ToString();
 				uiGetter.labelMax[2].active = false;
 			}
-			tnum = GameData.GetGameData(DataName.accuracy + (MonoInstance<GlobeMenu>.instance.gunNum), -1) + 1;
+			tnum = GameData.GetGameData(DataName.accuracy + "" + (MonoInstance<GlobeMenu>.instance.gunNum), -1) + 1;
 			if(tnum == 10){
 				uiGetter.buttonGunAdd4.SetActiveRecursively(false);
 				uiGetter.labelMax[3].active = true;
@@ -593,7 +593,7 @@ public class UIMenu : MonoBehaviour {
 				uiGetter.labelGunInfoPrice[3].GetComponent<UILabel>().text = Globedata.acc_priceArray[MonoInstance<GlobeMenu>.instance.gunNum][tnum].ToString();
 				uiGetter.labelMax[3].active = false;
 			}
-			tnum = GameData.GetGameData(DataName.bullet + (MonoInstance<GlobeMenu>.instance.gunNum), -1) + 1;
+			tnum = GameData.GetGameData(DataName.bullet + "" + (MonoInstance<GlobeMenu>.instance.gunNum), -1) + 1;
 			if(tnum == 10){
 				uiGetter.buttonGunAdd5.SetActiveRecursively(false);
 				uiGetter.labelMax[4].active = true;
@@ -607,12 +607,12 @@ public class UIMenu : MonoBehaviour {
 		int num = MonoInstance<GlobeMenu>.instance.gunNum;
 		// tnum is the level about to be bought; it indexes the per-gun price table and is stored
 		// as the new level on success.
-		int tnum = GameData.GetGameData(DataName.atk + num, -1) + 1;
+		int tnum = GameData.GetGameData(DataName.atk + "" + num, -1) + 1;
         print(tnum);
 		// Levels run 0..9; at 10 the upgrade is already maxed and only the button is hidden.
 		if(tnum < 10){
 			if(Globedata.moneyNum >= Globedata.atk_priceArray[num][tnum]){
-				GameData.SetGameData(DataName.atk + num, tnum);
+				GameData.SetGameData(DataName.atk + "" + num, tnum);
 				GameData.SetMoneyNum(Globedata.moneyNum - Globedata.atk_priceArray[num][tnum]);
 				initMoneyLabel();
 				Platform.FlurryLogEvent(12000 + num);
@@ -639,10 +639,10 @@ public class UIMenu : MonoBehaviour {
 	}
 	public void addGunReload(){
 		int num = MonoInstance<GlobeMenu>.instance.gunNum;
-		int tnum = GameData.GetGameData(DataName.reload + num, -1) + 1;
+		int tnum = GameData.GetGameData(DataName.reload + "" + num, -1) + 1;
 		if(tnum < 10){
 			if(Globedata.moneyNum >= Globedata.ref_priceArray[num][tnum]){
-				GameData.SetGameData(DataName.reload + num, tnum);
+				GameData.SetGameData(DataName.reload + "" + num, tnum);
 				GameData.SetMoneyNum(Globedata.moneyNum - Globedata.ref_priceArray[num][tnum]);
 				initMoneyLabel();
 				Platform.FlurryLogEvent(12000 + num);
@@ -662,10 +662,10 @@ public class UIMenu : MonoBehaviour {
 	}
 	public void addGunStability(){
 		int num = MonoInstance<GlobeMenu>.instance.gunNum;
-		int tnum = GameData.GetGameData(DataName.stability + num, -1) + 1;
+		int tnum = GameData.GetGameData(DataName.stability + "" + num, -1) + 1;
 		if(tnum < 10){
 			if(Globedata.moneyNum >= Globedata.sta_priceArray[num][tnum]){
-				GameData.SetGameData(DataName.stability + num, tnum);
+				GameData.SetGameData(DataName.stability + "" + num, tnum);
 				GameData.SetMoneyNum(Globedata.moneyNum - Globedata.sta_priceArray[num][tnum]);
 				initMoneyLabel();
 				Platform.FlurryLogEvent(12000 + num);
@@ -685,10 +685,10 @@ public class UIMenu : MonoBehaviour {
 	}
 	public void addGunAccuracy(){
 		int num = MonoInstance<GlobeMenu>.instance.gunNum;
-		int tnum = GameData.GetGameData(DataName.accuracy + num, -1) + 1;
+		int tnum = GameData.GetGameData(DataName.accuracy + "" + num, -1) + 1;
 		if(tnum < 10){
 			if(Globedata.moneyNum >= Globedata.acc_priceArray[num][tnum]){
-				GameData.SetGameData(DataName.accuracy + num, tnum);
+				GameData.SetGameData(DataName.accuracy + "" + num, tnum);
 				GameData.SetMoneyNum(Globedata.moneyNum - Globedata.acc_priceArray[num][tnum]);
 				initMoneyLabel();
 				Platform.FlurryLogEvent(12000 + num);
@@ -707,10 +707,10 @@ public class UIMenu : MonoBehaviour {
 	}
 	public void addGunBullet(){
 		int num = MonoInstance<GlobeMenu>.instance.gunNum;
-		int tnum = GameData.GetGameData(DataName.bullet + num, -1) + 1;
+		int tnum = GameData.GetGameData(DataName.bullet + "" + num, -1) + 1;
 		if(tnum < 10){
 			if(Globedata.moneyNum >= Globedata.bul_priceArray[num][tnum]){
-				GameData.SetGameData(DataName.bullet + num, tnum);
+				GameData.SetGameData(DataName.bullet + "" + num, tnum);
 				GameData.SetMoneyNum(Globedata.moneyNum - Globedata.bul_priceArray[num][tnum]);
 				initMoneyLabel();
 				Platform.FlurryLogEvent(12000 + num);
@@ -1034,7 +1034,7 @@ public class UIMenu : MonoBehaviour {
 			uiGetter.labelTaskAim[1].GetComponent<UILabel>().text = Utils.AimName[Globedata.exmission1[num] - 1] + Globedata.exmN1[num];
 			uiGetter.labelTaskAim[2].GetComponent<UILabel>().text = Utils.AimName[Globedata.exmission2[num] - 1] + Globedata.exmN2[num];
 		}
-		int sNum = GameData.GetGameData(DataName.levelStar + num, 0);
+		int sNum = GameData.GetGameData(DataName.levelStar + "" + num, 0);
 		for(int i = 0; i < 3; i++){
 			if(i < sNum){
 				uiGetter.spriteStar[i].transform.FindChild("Sprite").gameObject.SetActiveRecursively(true);

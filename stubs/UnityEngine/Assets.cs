@@ -1,0 +1,76 @@
+// Stand-in for UnityEngine's assets and scene parts with no device behind them: Shader, Material, Texture, TextAsset, Renderer, Light, Camera, AudioSource.
+using System;
+
+namespace UnityEngine {
+	// No GPU here, so no shader is supported.
+	public class Shader : Object {
+		public bool isSupported { get { return false; } }
+
+		public static Shader Find(string name) {
+			Shader s = new Shader();
+			s.name = name;
+			return s;
+		}
+	}
+
+	public class Texture : Object {}
+
+	public class Material : Object {
+		public Shader shader;
+		public Texture mainTexture;
+		public Vector2 mainTextureOffset;
+
+		public Material(Shader shader) { this.shader = shader; }
+	}
+
+	public class TextAsset : Object {
+		string content;
+
+		public TextAsset(string text) { content = text; }
+		public string text { get { return content; } }
+	}
+
+	public class Renderer : Component {
+		public bool enabled = true;
+		Material shared;
+
+		public Material sharedMaterial {
+			get { return shared ?? (shared = new Material(null)); }
+			set { shared = value; }
+		}
+		public Material material { get { return sharedMaterial; } set { shared = value; } }
+		public Material[] materials { get { return new Material[] { sharedMaterial }; } }
+	}
+
+	public class MeshRenderer : Renderer {}
+
+	public class TrailRenderer : Renderer {}
+
+	public class Light : Behaviour {}
+
+	public class Camera : Behaviour {
+		public float fieldOfView = 60f;
+
+		// The first enabled camera tagged "MainCamera" on an active object.
+		public static Camera main {
+			get {
+				foreach (Camera c in (Camera[])FindObjectsOfType(typeof(Camera))) {
+					if (c.enabled && c.tag == "MainCamera") {
+						return c;
+					}
+				}
+				return null;
+			}
+		}
+	}
+
+	// No sound device: playing is a state.
+	public class AudioSource : Behaviour {
+		bool playing;
+
+		public bool isPlaying { get { return playing; } }
+		public void Play() { playing = true; }
+		public void Stop() { playing = false; }
+		public void Pause() { playing = false; }
+	}
+}
