@@ -784,6 +784,7 @@ public class MenuScene : MonoBehaviour , OnButtonClickListener
 		GameHelper.InitButtonClickListener (MonoInstance<GlobeMenu>.instance.UI.uiGetter.mainGunLeft, BUTTON_MainGunLeft, this);
 		GameHelper.InitButtonClickListener (MonoInstance<GlobeMenu>.instance.UI.uiGetter.mainGunRight, BUTTON_MainGunRight, this);
 		GameHelper.InitButtonClickListener (MonoInstance<GlobeMenu>.instance.UI.uiGetter.ButtonPlay, BUTTON_Play, this);
+		GameHelper.InitButtonClickListener (MonoInstance<GlobeMenu>.instance.gunPos, 1000, this);
 	}
 
 	/// <summary>

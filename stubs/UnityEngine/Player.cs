@@ -414,10 +414,10 @@ namespace UnityEngine {
 					c.destroyed = true;
 				}
 			}
-			if (target != null) {
+			if ((object)target != null) {
 				target.transform.Detach();
 			}
-			if (part != null) {
+			if ((object)part != null) {
 				part.gameObject.comps.Remove(part);
 			}
 			o.destroyed = true;
