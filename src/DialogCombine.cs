@@ -59,10 +59,7 @@ public class DialogCombine : MonoBehaviour {
 				judge(i,i);
 			}
 		}
-		int length = Globedata.gunItemID[MonoInstance<GlobeMenu>.instance.gunNum].Length;
-		// The money cost is read from the last entry of the quantity array, the same index used by
-		// the last part.
-		int spendNum = Globedata.gunItemNumber[MonoInstance<GlobeMenu>.instance.gunNum][length-1];
+		int spendNum = Globedata.gunItemPrice[MonoInstance<GlobeMenu>.instance.gunNum];
 		if(Globedata.moneyNum>=spendNum){
 			enoughNum++;
 			line[5].active=true;

@@ -154,8 +154,8 @@ public class GlobeMenu : MonoInstance<GlobeMenu>
 
 	void initData()
 	{
-		Globedata.moneyNum = GameData.GetGameData(DataName.money, 90129012);
-		Globedata.gemNum = GameData.GetGameData(DataName.gem, 90129012);
+		Globedata.moneyNum = GameData.GetGameData(DataName.money, Globedata.moneyInit);
+		Globedata.gemNum = GameData.GetGameData(DataName.gem, Globedata.moneyInit);
 		Globedata.gunNum = GameData.GetGameData(DataName.gunUseId, 1);
 
 		// Ids of zero or below reset to 1, and the fix is saved so later reads get a valid id.

@@ -855,7 +855,7 @@ public class MenuScene : MonoBehaviour , OnButtonClickListener
 					MonoInstance<GlobeMenu>.instance.UI.uiGetter.dialogQuit.SetActiveRecursively (true);
 				}
 			} else if (MonoInstance<GlobeMenu>.instance.menuType != MenuType.main) {
-				if (MonoInstance<GlobeMenu>.instance.menuType == MenuType.gunShop) {
+				if (MonoInstance<GlobeMenu>.instance.menuType == MenuType.gunShop || MonoInstance<GlobeMenu>.instance.menuType == MenuType.combine) {
 					MonoInstance<GlobeMenu>.instance.UI.changeButton ();
 				} else if (MonoInstance<GlobeMenu>.instance.menuType == MenuType.moneyShop) {
 					MonoInstance<GlobeMenu>.instance.UI.changeButton ();
