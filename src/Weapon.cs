@@ -138,9 +138,8 @@ public class Weapon : MonoBehaviour {
         else
         {
             gun = getGunNotInApk(GlobeScript.instance.gunnum, version);
-            // The loaded object is deactivated before cloning, so the clone also starts inactive.
-            gun.SetActiveRecursively(false);
             temp = Instantiate(gun, transform.position + pos, transform.rotation) as GameObject;
+            gun.SetActiveRecursively(false);
         }
         // The mesh may sit on the first child of "gun" or on that child's children; both cases get
         // the unlit shader.
