@@ -31,14 +31,43 @@ public static class Launch
 		Host.Start(save);
 	}
 
-	// A fresh launch whose save already holds these values, e.g. ("levelNum", 11).
-	public static void With(params (string key, int value)[] saved)
+	// A fresh launch whose save already holds these values (int, float or string), e.g. ("levelNum", 11).
+	public static void With(params (string key, object value)[] saved)
 	{
 		Fresh();
 		foreach (var kv in saved) {
-			PlayerPrefs.SetInt(kv.key, kv.value);
+			if (kv.value is float) {
+				PlayerPrefs.SetFloat(kv.key, (float)kv.value);
+			} else if (kv.value is string) {
+				PlayerPrefs.SetString(kv.key, (string)kv.value);
+			} else {
+				PlayerPrefs.SetInt(kv.key, (int)kv.value);
+			}
 		}
 		Restart();
+	}
+
+	// Task N played from the menu: first screen, main, tasks, Play, the gun shop's Play.
+	public static void Play(int level, params (string key, object value)[] saved)
+	{
+		With(saved.Append(("levelNum", (object)level)).ToArray());
+		ToMain();
+		Assert.True(Host.Click("buttonTaskMode"));
+		Assert.True(Host.Click("buttonTaskPlay"));
+		Assert.True(Host.Click("ButtonPlay"));
+		Assert.Equal(level, Globedata.levelNum);
+	}
+
+	// Whether the object of that name is there and active.
+	public static bool Active(string name)
+	{
+		GameObject go = Host.Find(name);
+		return go != null && go.activeInHierarchy;
+	}
+
+	public static int Saved(string key)
+	{
+		return PlayerPrefs.GetInt(key, 0);
 	}
 
 	// The menu's first screen passed: the main screen shows.

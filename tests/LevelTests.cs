@@ -5,17 +5,6 @@ using Xunit;
 
 public class LevelTests
 {
-	// First screen, main, tasks, Play, the gun shop's Play: task N opens (the saved levelNum is the task shown).
-	static void Play(int level, params (string key, int value)[] saved)
-	{
-		Launch.With(saved.Append(("levelNum", level)).ToArray());
-		Launch.ToMain();
-		Assert.True(Host.Click("buttonTaskMode"));
-		Assert.True(Host.Click("buttonTaskPlay"));
-		Assert.True(Host.Click("ButtonPlay"));
-		Assert.Equal("main0", Application.loadedLevelName);
-	}
-
 	// Drags the view onto a point: a pixel of drag turns it by fieldOfView/Screen.height degrees.
 	static void AimAt(float x, float y, float z)
 	{
@@ -34,56 +23,48 @@ public class LevelTests
 		Assert.True(Host.Click("buttonFire"));
 	}
 
-	internal static bool Shown(string name)
-	{
-		GameObject go = Host.Find(name);
-		return go != null && go.activeInHierarchy;
-	}
-
 	static void WaitFor(string name, float seconds)
 	{
-		for (float t = 0; t < seconds && !Shown(name); t += 0.5f) {
+		for (float t = 0; t < seconds && !Launch.Active(name); t += 0.5f) {
 			Host.Wait(0.5f);
 		}
-		Assert.True(Shown(name), name + " not shown");
+		Assert.True(Launch.Active(name), name + " not shown");
 	}
 
 	static float TimeLeft() { return float.Parse(Launch.Label("timeBox/labelTime"), System.Globalization.CultureInfo.InvariantCulture); }
-
-	static int Saved(string key) { return PlayerPrefs.GetInt(key, 0); }
 
 	static Target[] Targets() { return Object.FindObjectsOfType(typeof(Target)).Cast<Target>().ToArray(); }
 
 	[Fact]
 	public void LevelOpensWithItsTargetsGunAndPanelAfterTheGuide()
 	{
-		Play(1);
+		Launch.Play(1);
 		// The first level's guide holds time until the back key closes it.
-		Assert.True(Shown("guideLevel1"));
+		Assert.True(Launch.Active("guideLevel1"));
 		float held = TimeLeft();
 		Host.Wait(3);
 		Assert.Equal(held, TimeLeft());
 		Host.Key("escape");
-		Assert.False(Shown("guideLevel1"));
+		Assert.False(Launch.Active("guideLevel1"));
 		Host.Wait(3);
-		Assert.True(Shown("weapon/gun1(Clone)"));
-		Assert.False(Shown("buttonGlasses"));
+		Assert.True(Launch.Active("weapon/gun1(Clone)"));
+		Assert.False(Launch.Active("buttonGlasses"));
 		Assert.Equal(3, Targets().Count(t => t.transform.eulerAngles.x < 1));
-		Assert.True(Shown("wall"));
+		Assert.True(Launch.Active("wall"));
 		Assert.Equal("30/30", Launch.Label("labelBullet"));
 		Assert.Equal("000000", Launch.Label("labelScore"));
 		Assert.True(Launch.Shows("labelInfo: \"Shoot down the target,Achieve 200 score.\""));
 		Assert.True(Launch.Shows("SpriteTask1 [neiyemian_0007_headshot]"));
 		Assert.Equal("0/1", Launch.Label("SpriteTask1/Label"));
 		Assert.Equal("0/5", Launch.Label("SpriteTask2/Label"));
-		Assert.True(Shown("pricesPay0"));
+		Assert.True(Launch.Active("pricesPay0"));
 		Launch.NoErrors();
 	}
 
 	[Fact]
 	public void ShotsScoreWithComboAndHeadshotsSpreadTheCrosshairAndLeaveHoles()
 	{
-		Play(1);
+		Launch.Play(1);
 		Host.Key("escape");
 		Host.Wait(3);
 		UISprite left = Host.Find("aimL").GetComponent<UISprite>();
@@ -97,14 +78,14 @@ public class LevelTests
 		Assert.Equal(rest, left.leftAnchor.absolute);
 		Assert.Equal("000100", Launch.Label("labelScore"));
 		Assert.Equal("1", Launch.Label("comb/Label"));
-		Assert.True(Shown("hscore/hole(Clone)"));
-		Assert.True(Shown("wall/hole(Clone)"));
+		Assert.True(Launch.Active("hscore/hole(Clone)"));
+		Assert.True(Launch.Active("wall/hole(Clone)"));
 		// A second head within the combo time: combo 2, two headshot marks.
 		HeadShot(0, 18);
 		Assert.Equal("100", Launch.Label("labelAtk"));
 		Assert.Equal("000200", Launch.Label("labelScore"));
 		Assert.Equal("2", Launch.Label("comb/Label"));
-		Assert.True(Shown("headshot1") && !Shown("headshot2"));
+		Assert.True(Launch.Active("headshot1") && !Launch.Active("headshot2"));
 		Assert.Equal("2/1", Launch.Label("SpriteTask1/Label"));
 		Launch.NoErrors();
 	}
@@ -112,23 +93,23 @@ public class LevelTests
 	[Fact]
 	public void ReloadRefillsTheClipAfterTheGunsReloadTime()
 	{
-		Play(5);
+		Launch.Play(5);
 		AimAt(0, 20, 18);
 		Host.Press("buttonFire");
 		Host.Wait(5);
 		Host.Release("buttonFire");
 		Assert.Equal("0/30", Launch.Label("labelBullet"));
-		Assert.True(Shown("hand"));
+		Assert.True(Launch.Active("hand"));
 		Assert.Contains(AndroidActivity.calls, c => c.Contains("ShowReload"));
 		Assert.True(Host.Click("buttonReload"));
 		Assert.Equal("30/30", Launch.Label("labelBullet"));
-		Assert.False(Shown("hand"));
+		Assert.False(Launch.Active("hand"));
 		// Carbine reloads in 2.4 s: no shot leaves before that.
-		Assert.True(Shown("reloadShade"));
+		Assert.True(Launch.Active("reloadShade"));
 		Host.Click("buttonFire");
 		Assert.Equal("30/30", Launch.Label("labelBullet"));
 		Host.Wait(0.5f);
-		Assert.False(Shown("reloadShade"));
+		Assert.False(Launch.Active("reloadShade"));
 		Host.Click("buttonFire");
 		Assert.Equal("29/30", Launch.Label("labelBullet"));
 		Launch.NoErrors();
@@ -137,13 +118,13 @@ public class LevelTests
 	[Fact]
 	public void BoostersUseOwnedOnesFirstThenGemsThenOpenTheShop()
 	{
-		Play(4, ("gem", 10));
+		Launch.Play(4, ("gem", 10));
 		// The level 4 guide gives two unlimited-bullet boosters and holds time until one is used.
-		Assert.True(Shown("guideLevel4"));
+		Assert.True(Launch.Active("guideLevel4"));
 		Assert.Equal("2", Launch.Label("buttonPay3/labelNum"));
 		Assert.True(Host.Click("buttonPay3"));
-		Assert.False(Shown("guideLevel4"));
-		Assert.Equal(1, Saved("propsNum4004"));
+		Assert.False(Launch.Active("guideLevel4"));
+		Assert.Equal(1, Launch.Saved("propsNum4004"));
 		Assert.Equal("1", Launch.Label("buttonPay3/labelNum"));
 		Assert.Equal("30", Launch.Label("buttonPay3/labelTime"));
 		AimAt(0, 20, 18);
@@ -152,16 +133,16 @@ public class LevelTests
 		Assert.Equal("30/30", Launch.Label("labelBullet"));
 		// None owned: double score is bought with 10 gems.
 		Assert.True(Host.Click("buttonPay1"));
-		Assert.Equal(0, Saved("gem"));
+		Assert.Equal(0, Launch.Saved("gem"));
 		Assert.Equal("15", Launch.Label("buttonPay1/labelTime"));
 		// No gems left: the shop opens over a paused level, the back key closes it.
 		Assert.True(Host.Click("buttonPay0"));
-		Assert.True(Shown("containerMoney"));
+		Assert.True(Launch.Active("containerMoney"));
 		float held = TimeLeft();
 		Host.Wait(2);
 		Assert.Equal(held, TimeLeft());
 		Host.Key("escape");
-		Assert.False(Shown("containerMoney"));
+		Assert.False(Launch.Active("containerMoney"));
 		Host.Wait(1);
 		Assert.True(TimeLeft() < held);
 		Launch.NoErrors();
@@ -170,7 +151,7 @@ public class LevelTests
 	[Fact]
 	public void ClearingAWaveWalksOnToTheNext()
 	{
-		Play(5);
+		Launch.Play(5);
 		Host.Wait(3);
 		foreach (float x in new[] { -4f, 0f, 4f }) {
 			HeadShot(x, 18);
@@ -191,7 +172,7 @@ public class LevelTests
 	[Fact]
 	public void PatrollingTargetWalksItsRouteAndBack()
 	{
-		Play(2);
+		Launch.Play(2);
 		Host.Wait(2);
 		Target walker = Targets().Single(t => t.idnum == 1);
 		float[] xs = Enumerable.Range(0, 32).Select(i => { Host.Wait(0.25f); return walker.transform.position.x; }).ToArray();
@@ -204,7 +185,7 @@ public class LevelTests
 	[Fact]
 	public void HostageShotCostsPointsKidnapperShotFreesOne()
 	{
-		Play(4, ("guidelevel4", 1));
+		Launch.Play(4, ("guidelevel4", 1));
 		Assert.True(Launch.Shows("labelInfo: \"Rescue 1 hostages.\""));
 		Host.Wait(3);
 		HeadShot(-3, 18);
@@ -219,41 +200,41 @@ public class LevelTests
 		// Rescue goal met, headshot goal met, the hostage death goal missed: two stars.
 		Assert.True(Launch.Shows("LabelName: \"People\""));
 		Assert.True(Launch.Shows("task(Clone) [ui_shenglihuise_04]"));
-		Assert.Equal(2, Saved("levelStar4"));
+		Assert.Equal(2, Launch.Saved("levelStar4"));
 		Launch.NoErrors();
 	}
 
 	[Fact]
 	public void ShotBoxBurstsIntoOneOfTheLevelsDrops()
 	{
-		Play(1);
+		Launch.Play(1);
 		Host.Key("escape");
-		Assert.True(Shown("box"));
+		Assert.True(Launch.Active("box"));
 		AimAt(6, 0.5f, 12);
 		Host.Click("buttonFire");
 		Assert.Null(Host.Find("box"));
-		Assert.Equal(1, Saved("propsNum4003") + Saved("propsNum4004"));
+		Assert.Equal(1, Launch.Saved("propsNum4003") + Launch.Saved("propsNum4004"));
 		Launch.NoErrors();
 	}
 
 	[Fact]
 	public void BossesLastShotPlaysInBulletTimeThenWins()
 	{
-		Play(10);
+		Launch.Play(10);
 		Host.Wait(3);
 		AimAt(7, 1.6f, 22);
-		for (int i = 0; i < 8 && !Shown("butcamera"); i++) {
+		for (int i = 0; i < 8 && !Launch.Active("butcamera"); i++) {
 			Host.Click("buttonFire");
 		}
-		Assert.True(Shown("butcamera"));
-		Assert.False(Shown("weapon"));
+		Assert.True(Launch.Active("butcamera"));
+		Assert.False(Launch.Active("weapon"));
 		Assert.True(Time.timeScale < 0.1f);
-		Assert.False(Shown("labelScore") || Shown("buttonReload") || Shown("buttonPay0"));
+		Assert.False(Launch.Active("labelScore") || Launch.Active("buttonReload") || Launch.Active("buttonPay0"));
 		WaitFor("dialogVictory", 30);
 		Host.Wait(3);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(Targets().Single(t => t.idnum == 1).isDead());
-		Assert.True(Saved("levelStar10") >= 1);
+		Assert.True(Launch.Saved("levelStar10") >= 1);
 		Assert.True(Launch.Shows("Special mode has been unlocked."));
 		Launch.NoErrors();
 	}
@@ -261,7 +242,7 @@ public class LevelTests
 	[Fact]
 	public void VictoryShowsStarsGoalsAndRewardsSavesProgressAndSellsDoubleReward()
 	{
-		Play(1, ("gem", 150));
+		Launch.Play(1, ("gem", 150));
 		Host.Key("escape");
 		Host.Wait(3);
 		foreach (float x in new[] { -4f, 0f, 4f }) {
@@ -270,16 +251,16 @@ public class LevelTests
 		WaitFor("dialogVictory", 30);
 		Host.Wait(5);
 		// Score and both side goals met: three stars, 240 coins and the level's two boosters.
-		Assert.True(Shown("starSmall2"));
+		Assert.True(Launch.Active("starSmall2"));
 		Assert.True(Launch.Shows("LabelName: \"Score\""));
 		Assert.True(Launch.Shows("LabelName: \"Headshot\""));
 		Assert.True(Launch.Shows("LabelName: \"Miss Target\""));
 		Assert.Equal("240", Launch.Label("dialogVictory/labelMoney"));
-		Assert.Equal(240, Saved("money"));
-		Assert.Equal(1, Saved("propsNum4001"));
-		Assert.Equal(1, Saved("propsNum4002"));
-		Assert.Equal(3, Saved("levelStar1"));
-		Assert.Equal(2, Saved("levelNum"));
+		Assert.Equal(240, Launch.Saved("money"));
+		Assert.Equal(1, Launch.Saved("propsNum4001"));
+		Assert.Equal(1, Launch.Saved("propsNum4002"));
+		Assert.Equal(3, Launch.Saved("levelStar1"));
+		Assert.Equal(2, Launch.Saved("levelNum"));
 		Assert.True(Launch.Shows("labelName: \"Rate\""));
 		// The reward popup lists the boosters one tap at a time.
 		Assert.True(Host.Click("dialogGet/buttonGet"));
@@ -287,37 +268,37 @@ public class LevelTests
 		Host.Click("dialogGet/buttonGet");
 		Assert.True(Launch.Shows("labelGet: \"double : 1\""));
 		Host.Click("dialogGet/buttonGet");
-		Assert.False(Shown("dialogGet"));
+		Assert.False(Launch.Active("dialogGet"));
 		// Double reward: 100 gems, the coins paid once more, and from now on always.
 		Assert.True(Host.Click("buttonVictoryDouble"));
 		Assert.True(Launch.Shows("labelName: \"double reward\""));
 		Assert.True(Host.Click("buttonYes"));
-		Assert.Equal(50, Saved("gem"));
-		Assert.Equal(1, Saved("buyDouble"));
-		Assert.Equal(480, Saved("money"));
+		Assert.Equal(50, Launch.Saved("gem"));
+		Assert.Equal(1, Launch.Saved("buyDouble"));
+		Assert.Equal(480, Launch.Saved("money"));
 		Assert.Equal("480", Launch.Label("dialogVictory/labelMoney"));
-		Assert.False(Shown("buttonVictoryDouble"));
+		Assert.False(Launch.Active("buttonVictoryDouble"));
 		// Next: the task list, where task 2 is now open.
 		Assert.True(Host.Click("buttonVictoryPlay"));
 		Assert.Equal("menu", Application.loadedLevelName);
-		Assert.False(Shown("buttonTask2/suo"));
-		Assert.True(Shown("buttonTask3/suo"));
+		Assert.False(Launch.Active("buttonTask2/suo"));
+		Assert.True(Launch.Active("buttonTask3/suo"));
 		Launch.NoErrors();
 	}
 
 	[Fact]
 	public void TargetsLeftToTimeOutCountAsMissedAndLoseTheLevel()
 	{
-		Play(5);
+		Launch.Play(5);
 		Host.Wait(23);
 		Assert.Equal("3/5", Launch.Label("SpriteTask2/Label"));
 		Assert.True(Targets().All(t => t.isDead()));
 		WaitFor("dialogDefeat", 40);
 		Assert.True(Launch.Shows("labelDefeatInfo: \"Shoot down the armed men before time runs out.\""));
-		Assert.True(Shown("buttonDefeatRetry") && Shown("buttonDefeatUpdate") && Shown("buttonDefeatMenu"));
-		Assert.Equal(5, Saved("levelNum"));
-		Assert.Equal(0, Saved("levelStar5"));
-		Assert.Equal(0, Saved("money"));
+		Assert.True(Launch.Active("buttonDefeatRetry") && Launch.Active("buttonDefeatUpdate") && Launch.Active("buttonDefeatMenu"));
+		Assert.Equal(5, Launch.Saved("levelNum"));
+		Assert.Equal(0, Launch.Saved("levelStar5"));
+		Assert.Equal(0, Launch.Saved("money"));
 		// Retry plays the level again from the start.
 		Assert.True(Host.Click("buttonDefeatRetry"));
 		Assert.Equal("main0", Application.loadedLevelName);
@@ -329,20 +310,20 @@ public class LevelTests
 	[Fact]
 	public void PauseHoldsTheLevelUntilResumedRestartedOrLeft()
 	{
-		Play(3);
+		Launch.Play(3);
 		Assert.True(Host.Click("buttonPause"));
-		Assert.True(Shown("dialogPause"));
+		Assert.True(Launch.Active("dialogPause"));
 		float held = TimeLeft();
 		Host.Wait(3);
 		Assert.Equal(held, TimeLeft());
 		Assert.True(Host.Click("buttonPauseResume"));
-		Assert.False(Shown("dialogPause"));
+		Assert.False(Launch.Active("dialogPause"));
 		Assert.True(TimeLeft() < held);
 		// The back key pauses and resumes too.
 		Host.Key("escape");
-		Assert.True(Shown("dialogPause"));
+		Assert.True(Launch.Active("dialogPause"));
 		Host.Key("escape");
-		Assert.False(Shown("dialogPause"));
+		Assert.False(Launch.Active("dialogPause"));
 		Host.Wait(5);
 		Host.Click("buttonPause");
 		Assert.True(Host.Click("buttonPauseRestart"));
@@ -358,21 +339,21 @@ public class LevelTests
 	[Fact]
 	public void SniperLensZoomsInAndReloadTakesItOff()
 	{
-		Play(1, ("gunUseId", 18));
+		Launch.Play(1, ("gunUseId", 18));
 		Host.Key("escape");
 		Camera eye = Host.Find("weapon").GetComponent<Camera>();
-		Assert.True(Shown("weapon/gun18(Clone)"));
+		Assert.True(Launch.Active("weapon/gun18(Clone)"));
 		Assert.True(Host.Click("buttonGlasses"));
-		Assert.True(Shown("spriteGlasses"));
+		Assert.True(Launch.Active("spriteGlasses"));
 		Assert.Equal(Globedata.cameraView, eye.fieldOfView);
-		Assert.False(Shown("weapon/gun18(Clone)") || Shown("aim"));
+		Assert.False(Launch.Active("weapon/gun18(Clone)") || Launch.Active("aim"));
 		Assert.True(Host.Click("buttonGlasses"));
-		Assert.False(Shown("spriteGlasses"));
+		Assert.False(Launch.Active("spriteGlasses"));
 		Assert.Equal(60, eye.fieldOfView);
-		Assert.True(Shown("weapon/gun18(Clone)") && Shown("aim"));
+		Assert.True(Launch.Active("weapon/gun18(Clone)") && Launch.Active("aim"));
 		Host.Click("buttonGlasses");
 		Assert.True(Host.Click("buttonReload"));
-		Assert.False(Shown("spriteGlasses"));
+		Assert.False(Launch.Active("spriteGlasses"));
 		Assert.Equal(60, eye.fieldOfView);
 		Launch.NoErrors();
 	}
@@ -380,15 +361,15 @@ public class LevelTests
 	[Fact]
 	public void CountdownShowsTheTimeLeftAndLosesAtZero()
 	{
-		Play(1);
+		Launch.Play(1);
 		Host.Key("escape");
 		Assert.InRange(TimeLeft(), 88.5f, 89.5f);
 		Host.Wait(10);
 		Assert.InRange(TimeLeft(), 78.5f, 79.5f);
 		Host.Wait(TimeLeft() - 0.5f);
-		Assert.False(Shown("dialogDefeat"));
+		Assert.False(Launch.Active("dialogDefeat"));
 		Host.Wait(1);
-		Assert.True(Shown("dialogDefeat"));
+		Assert.True(Launch.Active("dialogDefeat"));
 		Assert.Contains(AndroidActivity.calls, c => c.Contains("3001"));
 		Launch.NoErrors();
 	}

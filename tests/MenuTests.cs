@@ -6,57 +6,37 @@ using Xunit;
 
 public class MenuTests
 {
-	// A launch whose save holds these values (int, float or string).
-	static void Open(params (string key, object value)[] saved)
-	{
-		Launch.Fresh();
-		foreach (var kv in saved) {
-			if (kv.value is float) {
-				PlayerPrefs.SetFloat(kv.key, (float)kv.value);
-			} else if (kv.value is string) {
-				PlayerPrefs.SetString(kv.key, (string)kv.value);
-			} else {
-				PlayerPrefs.SetInt(kv.key, (int)kv.value);
-			}
-		}
-		Launch.Restart();
-	}
-
 	// The guides seen and free play over; the daily reward offered at the start is closed, then the main screen shows.
 	static void AtMain(params (string key, object value)[] saved)
 	{
-		Open(new (string, object)[] { ("guide0", 1), ("guide1", 1), ("guide2", 1), ("freeTime", -1f) }.Concat(saved).ToArray());
+		Launch.With(new (string, object)[] { ("guide0", 1), ("guide1", 1), ("guide2", 1), ("freeTime", -1f) }.Concat(saved).ToArray());
 		Assert.True(Host.Click("dialogDaily/buttonClose"));
 		Launch.ToMain();
 	}
-
-	static bool Active(string name) { return Host.Find(name).activeInHierarchy; }
-
-	static int Saved(string key) { return PlayerPrefs.GetInt(key, 0); }
 
 	[Fact]
 	public void FirstLaunchSavesDefaultsAndSettingsSwitchThemForTheNextLaunch()
 	{
 		Launch.Fresh();
-		Assert.Equal(1, Saved("isFirst"));
-		Assert.All(new[] { 1, 2, 3, 18 }, gun => Assert.Equal(1, Saved("gun" + gun)));
-		Assert.Equal(18, Saved("gunPre4"));
+		Assert.Equal(1, Launch.Saved("isFirst"));
+		Assert.All(new[] { 1, 2, 3, 18 }, gun => Assert.Equal(1, Launch.Saved("gun" + gun)));
+		Assert.Equal(18, Launch.Saved("gunPre4"));
 		Assert.Equal(600f, PlayerPrefs.GetFloat("freeTime", 0f));
 		Assert.True(Globedata.musicFlag && Globedata.sfxFlag && Globedata.opflag && Globedata.notification);
 		Assert.True(MonoInstance<GlobeMenu>.instance.music.isPlaying);
 		Assert.True(Host.Click("ButtonSetting"));
-		Assert.True(Active("dialogSetting/music/Sprite"));
+		Assert.True(Launch.Active("dialogSetting/music/Sprite"));
 		Host.Click("dialogSetting/music");
 		Host.Click("dialogSetting/sfx");
 		Host.Click("dialogSetting/notification");
 		// This device has no gyro: tilt control is refused.
 		Host.Click("dialogSetting/right");
 		Assert.Contains("internalShowNotSupport()", AndroidActivity.calls);
-		Assert.False(Active("dialogSetting/music/Sprite"));
+		Assert.False(Launch.Active("dialogSetting/music/Sprite"));
 		Assert.False(MonoInstance<GlobeMenu>.instance.music.isPlaying);
-		Assert.Equal(new[] { 0, 0, 0, 1 }, new[] { "music", "sfx", "notification", "operation" }.Select(Saved));
+		Assert.Equal(new[] { 0, 0, 0, 1 }, new[] { "music", "sfx", "notification", "operation" }.Select(Launch.Saved));
 		Host.Click("dialogSetting/close");
-		Assert.False(Active("dialogSetting"));
+		Assert.False(Launch.Active("dialogSetting"));
 		Launch.Restart();
 		Assert.False(Globedata.musicFlag || Globedata.sfxFlag || Globedata.notification);
 		Assert.True(Globedata.opflag);
@@ -80,29 +60,29 @@ public class MenuTests
 		Host.Wait(1);
 		Assert.Equal("menu", Application.loadedLevelName);
 		Assert.Equal(title, Launch.Label("labelName"));
-		Assert.False(Active("dialogFirst"));
+		Assert.False(Launch.Active("dialogFirst"));
 		Launch.NoErrors();
 	}
 
 	[Fact]
 	public void FirstScreenOffersDailyRewardMoreGamesAndIsWhereBackLeadsFromMain()
 	{
-		Open(("guide0", 1));
+		Launch.With(("guide0", 1));
 		Assert.Contains("internalShowFullScreenSmall()", AndroidActivity.calls);
-		Assert.True(Active("dialogFirst") && Active("dialogDaily"));
+		Assert.True(Launch.Active("dialogFirst") && Launch.Active("dialogDaily"));
 		Host.Click("dialogDaily/buttonClose");
-		Assert.True(Active("redPoint"));
+		Assert.True(Launch.Active("redPoint"));
 		Assert.True(Host.Click("ButtonMoreGames"));
 		Assert.Contains("internalMoreGames()", AndroidActivity.calls);
-		Assert.Equal(1, Saved("moreGames"));
-		Assert.False(Active("redPoint"));
+		Assert.Equal(1, Launch.Saved("moreGames"));
+		Assert.False(Launch.Active("redPoint"));
 		Launch.ToMain();
-		Assert.True(Active("ContainerMain"));
+		Assert.True(Launch.Active("ContainerMain"));
 		Host.Click("buttonBack");
-		Assert.True(Active("dialogFirst"));
-		Assert.False(Active("ContainerMain"));
+		Assert.True(Launch.Active("dialogFirst"));
+		Assert.False(Launch.Active("ContainerMain"));
 		Launch.Restart();
-		Assert.False(Active("redPoint"));
+		Assert.False(Launch.Active("redPoint"));
 		Launch.NoErrors();
 	}
 
@@ -111,20 +91,20 @@ public class MenuTests
 	{
 		AtMain(("atk1", 2), ("powerNum", 7));
 		Assert.Equal("65", Launch.Label("labelGunInfo0"));
-		Assert.Equal(7, Enumerable.Range(0, 10).Count(i => Active("spritePower" + i)));
+		Assert.Equal(7, Enumerable.Range(0, 10).Count(i => Launch.Active("spritePower" + i)));
 		Assert.Matches("^(10:00|09:5[0-9])$", Launch.Label("labelPowerTime"));
-		Assert.False(Active("mainGunLeft"));
+		Assert.False(Launch.Active("mainGunLeft"));
 		Assert.True(Host.Click("mainGunRight"));
 		Assert.Equal("Pistol", Launch.Label("labelName"));
 		Assert.Equal("70", Launch.Label("labelGunInfo0"));
-		Assert.Equal(2, Saved("gunUseId"));
-		Assert.True(Active("mainGunLeft"));
+		Assert.Equal(2, Launch.Saved("gunUseId"));
+		Assert.True(Launch.Active("mainGunLeft"));
 		Assert.True(Host.Click("gunPos"));
-		Assert.True(Active("spriteFire"));
-		Assert.False(Active("ContainerMain"));
+		Assert.True(Launch.Active("spriteFire"));
+		Assert.False(Launch.Active("ContainerMain"));
 		Host.Click("gunPos");
-		Assert.False(Active("spriteFire"));
-		Assert.True(Active("ContainerMain") && Active("mainGunLeft"));
+		Assert.False(Launch.Active("spriteFire"));
+		Assert.True(Launch.Active("ContainerMain") && Launch.Active("mainGunLeft"));
 		Launch.Restart();
 		Assert.Equal(2, Globedata.gunNum);
 		Launch.NoErrors();
@@ -136,11 +116,11 @@ public class MenuTests
 		AtMain(("levelNum", 12), ("levelStar12", 2));
 		Host.Click("buttonTaskMode");
 		Assert.Equal("Chapter 2", Launch.Label("labelName"));
-		Assert.False(Active("buttonTask2/suo"));
-		Assert.True(Active("buttonTask3/suo"));
+		Assert.False(Launch.Active("buttonTask2/suo"));
+		Assert.True(Launch.Active("buttonTask3/suo"));
 		Assert.Equal("Shoot down the target,\nAchieve 450 score.", Launch.Label("labelTaskAim0"));
-		Assert.True(Active("spriteStar1/Sprite"));
-		Assert.False(Active("spriteStar2/Sprite"));
+		Assert.True(Launch.Active("spriteStar1/Sprite"));
+		Assert.False(Launch.Active("spriteStar2/Sprite"));
 		// A locked task can't be chosen.
 		Host.Click("buttonTask5");
 		Assert.Equal("Shoot down the target,\nAchieve 450 score.", Launch.Label("labelTaskAim0"));
@@ -150,7 +130,7 @@ public class MenuTests
 		Host.Click("buttonTaskChapterLeft");
 		Host.Click("buttonTaskChapterLeft");
 		Assert.Equal("Chapter 1", Launch.Label("labelName"));
-		Assert.False(Active("buttonTask10/suo"));
+		Assert.False(Launch.Active("buttonTask10/suo"));
 		Host.Click("buttonTask4");
 		Assert.Equal("Rescue 1 hostages.\n", Launch.Label("labelTaskAim0"));
 		Host.Click("buttonTask10");
@@ -173,7 +153,7 @@ public class MenuTests
 		Assert.Equal("main" + Globedata.levelSceneNum[3], Application.loadedLevelName);
 		Assert.Equal(3, Globedata.levelNum);
 		Assert.False(Globedata.isSpeGame);
-		Assert.Equal(2, Saved("gunUseId"));
+		Assert.Equal(2, Launch.Saved("gunUseId"));
 		Assert.Equal(energy, GameData.GetLifeNum());
 	}
 
@@ -191,12 +171,12 @@ public class MenuTests
 		Host.Click("buttonBuy");
 		Assert.Equal("Selected", Launch.Label("buttonBuy/Label"));
 		Assert.Equal("500", Launch.Label("labelMoney"));
-		Assert.Equal(new[] { 500, 1, 4 }, new[] { "money", "gun4", "gunUseId" }.Select(Saved));
+		Assert.Equal(new[] { 500, 1, 4 }, new[] { "money", "gun4", "gunUseId" }.Select(Launch.Saved));
 		Host.Click("buttonGunSwitchLeft");
 		Assert.Equal("Pistol", Launch.Label("labelGunName"));
 		Assert.Equal("Select", Launch.Label("buttonBuy/Label"));
 		Host.Click("buttonBuy");
-		Assert.Equal(2, Saved("gunUseId"));
+		Assert.Equal(2, Launch.Saved("gunUseId"));
 		// Hand Cannon is priced in gems.
 		Host.Click("buttonGunRight");
 		Host.Click("buttonGunRight");
@@ -204,7 +184,7 @@ public class MenuTests
 		Assert.Equal("Hand Cannon", Launch.Label("labelGunName"));
 		Assert.True(Launch.Shows("Sprite [zuanshi]"));
 		Host.Click("buttonBuy");
-		Assert.Equal(new[] { 0, 1, 8, 500 }, new[] { "gem", "gun8", "gunUseId", "money" }.Select(Saved));
+		Assert.Equal(new[] { 0, 1, 8, 500 }, new[] { "gem", "gun8", "gunUseId", "money" }.Select(Launch.Saved));
 		Launch.NoErrors();
 	}
 
@@ -217,14 +197,14 @@ public class MenuTests
 		Assert.Equal("50", Launch.Label("labelGunInfoPrice1"));
 		Host.Click("buttonGunAdd2");
 		Assert.Equal(0, PlayerPrefs.GetInt("reload1", -1));
-		Assert.Equal(950, Saved("money"));
+		Assert.Equal(950, Launch.Saved("money"));
 		Assert.NotEqual(reload, Launch.Label("labelShopGunInfo1"));
 		Host.Click("buttonGunAdd1");
-		Assert.Equal(9, Saved("atk1"));
+		Assert.Equal(9, Launch.Saved("atk1"));
 		Assert.Equal("450", Launch.Label("labelMoney"));
 		Assert.Equal("100", Launch.Label("labelShopGunInfo0"));
-		Assert.False(Active("buttonGunAdd1"));
-		Assert.True(Active("labelMax0"));
+		Assert.False(Launch.Active("buttonGunAdd1"));
+		Assert.True(Launch.Active("labelMax0"));
 		Launch.NoErrors();
 	}
 
@@ -242,13 +222,13 @@ public class MenuTests
 		Assert.Equal(parts4004 + "/2", Launch.Label("labelNumInfo4"));
 		Assert.Equal("2400", Launch.Label("labelNumInfo5"));
 		Host.Click("buttonInterCombine");
-		Assert.Equal(owned, Saved("gun4"));
-		Assert.Equal(owned == 1 ? 0 : 2, Saved("propsNum4003"));
+		Assert.Equal(owned, Launch.Saved("gun4"));
+		Assert.Equal(owned == 1 ? 0 : 2, Launch.Saved("propsNum4003"));
 		// Back goes to the main screen, the shop's buttons gone.
 		Host.Key("escape");
 		Assert.Equal("Carbine", Launch.Label("labelName"));
-		Assert.True(Active("buttonTaskMode"));
-		Assert.False(Active("buttonBuy") || Active("buttonCombine"));
+		Assert.True(Launch.Active("buttonTaskMode"));
+		Assert.False(Launch.Active("buttonBuy") || Launch.Active("buttonCombine"));
 		Launch.NoErrors();
 	}
 
@@ -263,10 +243,10 @@ public class MenuTests
 		Host.Click("ButtonItem0");
 		Assert.Equal("X1", Launch.Label("itemNum0"));
 		Assert.Equal("3", Launch.Label("labelGem"));
-		Assert.Equal(new[] { 3, 1 }, new[] { "gem", "propsNum4001" }.Select(Saved));
+		Assert.Equal(new[] { 3, 1 }, new[] { "gem", "propsNum4001" }.Select(Launch.Saved));
 		Host.Click("ButtonItem1");
 		Assert.Equal("Lack of gems", Launch.Label("dialogWindows/labelName"));
-		Assert.Equal(0, Saved("propsNum4002"));
+		Assert.Equal(0, Launch.Saved("propsNum4002"));
 		Launch.NoErrors();
 	}
 
@@ -279,11 +259,11 @@ public class MenuTests
 		Assert.Equal("5000", Launch.Label("ButtonBuyMoney0/number"));
 		Host.Click("ButtonBuyMoney0");
 		Assert.Contains("internalBuy(0)", AndroidActivity.calls);
-		Assert.Equal(0, Saved("money"));
+		Assert.Equal(0, Launch.Saved("money"));
 		Assert.Equal("0", Launch.Label("labelMoney"));
 		AndroidActivity.markNextPurchasePaid();
 		Host.Click("ButtonBuyMoney0");
-		Assert.Equal(5000, Saved("money"));
+		Assert.Equal(5000, Launch.Saved("money"));
 		Assert.Equal("5000", Launch.Label("labelMoney"));
 		Host.Click("ButtonGem");
 		Assert.Equal("40", Launch.Label("ButtonBuyMoney0/number"));
@@ -301,13 +281,13 @@ public class MenuTests
 		Host.Click("buttonGetRoll");
 		Host.Wait(10);
 		Assert.Equal("Thundergod!", Launch.Label("GetNum"));
-		Assert.Equal(new[] { 1, 0, 1 }, new[] { "gun31", "rewardLuck", "rewardNum" }.Select(Saved));
+		Assert.Equal(new[] { 1, 0, 1 }, new[] { "gun31", "rewardLuck", "rewardNum" }.Select(Launch.Saved));
 		Assert.Equal("3", Launch.Label("dialogReward/labelGem"));
 		Host.Click("dialogGet/ButtonGet");
-		Assert.False(Active("dialogGet"));
+		Assert.False(Launch.Active("dialogGet"));
 		Host.Click("buttonGetRoll");
 		Assert.Equal("Lack of gems", Launch.Label("dialogWindows/labelName"));
-		Assert.Equal(1, Saved("rewardNum"));
+		Assert.Equal(1, Launch.Saved("rewardNum"));
 		Launch.NoErrors();
 	}
 
@@ -317,35 +297,35 @@ public class MenuTests
 		AtMain(("gem", 200));
 		Assert.Matches("^2[34]:", Launch.Label("labelSaleTime"));
 		Host.Click("buttonSale");
-		Assert.True(Active("dialogSale"));
+		Assert.True(Launch.Active("dialogSale"));
 		Host.Click("dialogSale/buttonBuy");
-		Assert.Equal(new[] { 20, 1, 1, 1 }, new[] { "gem", "gun32", "gun33", "saleFlag" }.Select(Saved));
+		Assert.Equal(new[] { 20, 1, 1, 1 }, new[] { "gem", "gun32", "gun33", "saleFlag" }.Select(Launch.Saved));
 		Assert.Equal("Venom", Launch.Label("GetNum"));
 		Host.Click("dialogGet/ButtonGet");
 		Assert.Equal("Ratonarbiter", Launch.Label("GetNum"));
 		Host.Click("dialogGet/ButtonGet");
-		Assert.False(Active("dialogGet"));
-		Assert.False(Active("buttonSale"));
+		Assert.False(Launch.Active("dialogGet"));
+		Assert.False(Launch.Active("buttonSale"));
 		Launch.NoErrors();
 	}
 
 	[Fact]
 	public void DailyRewardGivesEachDaysPrizeOncePerDay()
 	{
-		Open(("guide0", 1), ("money", 0), ("gem", 0));
+		Launch.With(("guide0", 1), ("money", 0), ("gem", 0));
 		Assert.Equal("Claim", Launch.Label("dialogDaily/buttonGet/Label"));
 		Host.Click("dialogDaily/buttonGet");
-		Assert.Equal(1000, Saved("money"));
+		Assert.Equal(1000, Launch.Saved("money"));
 		Assert.Equal("Claimed", Launch.Label("dialogDaily/buttonGet/Label"));
 		Host.Click("dialogDaily/buttonGet");
-		Assert.Equal(1000, Saved("money"));
+		Assert.Equal(1000, Launch.Saved("money"));
 		Host.Click("dialogDaily/buttonClose");
 		AndroidActivity.clock = DateTime.Now.AddDays(1);
 		Launch.ToMain();
 		Host.Click("buttonDate");
 		Assert.Equal("Claim", Launch.Label("dialogDaily/buttonGet/Label"));
 		Host.Click("dialogDaily/buttonGet");
-		Assert.Equal(7, Saved("gem"));
+		Assert.Equal(7, Launch.Saved("gem"));
 		Assert.Equal("7", Launch.Label("labelGem"));
 		Launch.NoErrors();
 	}
@@ -356,7 +336,7 @@ public class MenuTests
 		AtMain();
 		Host.Click("buttonSpeMode");
 		Assert.Contains("internalShowSpecial()", AndroidActivity.calls);
-		Assert.True(Active("speLock"));
+		Assert.True(Launch.Active("speLock"));
 		// Unlocked, at slot 3 (a reward), with the reset used on an earlier day.
 		AtMain(("special", 1), ("speGameLevel", 3), ("speGameReset", 0), ("speGameTime", "0"));
 		Host.Click("buttonSpeMode");
@@ -365,13 +345,13 @@ public class MenuTests
 		Assert.False(Host.Click("buttonSpeGame0"));
 		Host.Click("buttonSpeGame2");
 		Assert.Matches("^(Money|Gem) ", Launch.Label("GetNum"));
-		Assert.True(Saved("money") + Saved("gem") > 0);
-		Assert.Equal(4, Saved("speGameLevel"));
+		Assert.True(Launch.Saved("money") + Launch.Saved("gem") > 0);
+		Assert.Equal(4, Launch.Saved("speGameLevel"));
 		Host.Click("dialogGet/ButtonGet");
 		Host.Click("buttonSpeReset");
 		Assert.Equal("Do you want to reset progress?", Launch.Label("dialogWindows/labelText"));
 		Host.Click("buttonYes");
-		Assert.Equal(new[] { 1, 0 }, new[] { "speGameLevel", "speGameReset" }.Select(Saved));
+		Assert.Equal(new[] { 1, 0 }, new[] { "speGameLevel", "speGameReset" }.Select(Launch.Saved));
 		Assert.Equal("Reset Times: 0", Launch.Label("labelSpeReset"));
 		Host.Click("buttonSpeReset");
 		Assert.StartsWith("Out of reset chance", Launch.Label("dialogWindows/labelText"));
@@ -387,23 +367,23 @@ public class MenuTests
 	[Fact]
 	public void BackKeyClosesDialogsStepsBackAndAsksBeforeQuitting()
 	{
-		Open(("guide0", 1), ("guide1", 1), ("guide2", 1));
+		Launch.With(("guide0", 1), ("guide1", 1), ("guide2", 1));
 		Host.Key("escape");
-		Assert.False(Active("dialogDaily"));
+		Assert.False(Launch.Active("dialogDaily"));
 		Host.Key("escape");
-		Assert.True(Active("dialogQuit"));
+		Assert.True(Launch.Active("dialogQuit"));
 		Host.Click("dialogQuit/buttonNo");
-		Assert.False(Active("dialogQuit"));
+		Assert.False(Launch.Active("dialogQuit"));
 		Launch.ToMain();
 		Host.Click("buttonShop");
 		Host.Key("escape");
 		Assert.Equal("Carbine", Launch.Label("labelName"));
-		Assert.False(Active("buttonBuy"));
+		Assert.False(Launch.Active("buttonBuy"));
 		Host.Key("escape");
-		Assert.True(Active("dialogFirst"));
+		Assert.True(Launch.Active("dialogFirst"));
 		Host.Key("escape");
 		Host.Key("escape");
-		Assert.False(Active("dialogQuit"));
+		Assert.False(Launch.Active("dialogQuit"));
 		Host.Key("escape");
 		Host.Click("dialogQuit/buttonYes");
 		Assert.True(Host.Done);
@@ -422,11 +402,11 @@ public class MenuTests
 		Assert.Equal("Lack of energy", Launch.Label("dialogWindows/labelName"));
 		Assert.Equal("Cost 20 Gems to recover energy?", Launch.Label("dialogWindows/labelText"));
 		Host.Click("buttonNo");
-		Assert.False(Active("dialogWindows"));
+		Assert.False(Launch.Active("dialogWindows"));
 		Host.Click("buttonTaskPlay");
 		Host.Click("buttonYes");
 		Assert.Equal(10, GameData.GetLifeNum());
-		Assert.Equal(5, Saved("gem"));
+		Assert.Equal(5, Launch.Saved("gem"));
 		Assert.Equal("5", Launch.Label("labelGem"));
 		Host.Click("buttonBack");
 		Host.Click("buttonShop");
@@ -436,7 +416,7 @@ public class MenuTests
 		Assert.Equal("Task", Launch.Label("buttonNo/Label"));
 		Host.Click("buttonNo");
 		Assert.Equal("Chapter 1", Launch.Label("labelName"));
-		Assert.Equal(0, Saved("gun4"));
+		Assert.Equal(0, Launch.Saved("gun4"));
 		Host.Click("buttonBack");
 		Host.Click("buttonShop");
 		Host.Click("buttonItem");
@@ -456,20 +436,20 @@ public class MenuTests
 		Assert.StartsWith("Soldier, we will begin", Launch.Label("dialogGuide/labelText"));
 		// The guide holds the back key.
 		Host.Key("escape");
-		Assert.True(Active("ContainerMain"));
+		Assert.True(Launch.Active("ContainerMain"));
 		Host.Click("buttonTaskMode");
 		Assert.Equal("Pistol only in this level.", Launch.Label("dialogGuide/labelText"));
 		Host.Click("buttonTaskPlay");
 		Assert.Equal("You can buy or select guns here.", Launch.Label("dialogGuide/labelText"));
-		Assert.Equal(new[] { 1, 1, 1, 0 }, new[] { "guide0", "guide1", "guide2", "guide3" }.Select(Saved));
+		Assert.Equal(new[] { 1, 1, 1, 0 }, new[] { "guide0", "guide1", "guide2", "guide3" }.Select(Launch.Saved));
 		AtMain(("levelNum", 2), ("money", 1000));
-		Assert.False(Active("dialogGuide"));
+		Assert.False(Launch.Active("dialogGuide"));
 		Host.Click("buttonTaskMode");
 		Host.Click("buttonTaskPlay");
 		Assert.Equal("Let's upgrade the gun.", Launch.Label("dialogGuide/labelText"));
 		Host.Click("buttonGunAdd1");
 		Assert.Equal("Try the attack upgrade. ", Launch.Label("dialogGuide/labelText"));
-		Assert.Equal(1, Saved("guide3"));
+		Assert.Equal(1, Launch.Saved("guide3"));
 		Launch.NoErrors();
 	}
 

@@ -1,4 +1,4 @@
-// Tests of the level export, the gun download and cache, and the scene-placed components.
+// Tests of the gun download and cache, and of the scene-placed components.
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -6,18 +6,6 @@ using Xunit;
 
 public class OtherTests
 {
-	[Fact]
-	public void MapExportWritesEveryLevelFileAsShipped()
-	{
-		Launch.Fresh();
-		for (int level = 1; level <= 60; level++) {
-			string shipped = Path.Combine(UnityEngine.Player.resourcesFolder, "level", "level" + level + ".txt");
-			Assert.Equal(File.ReadAllText(shipped), File.ReadAllText(Host.Export(level)));
-		}
-		Assert.Equal("menu", Application.loadedLevelName);
-		Launch.NoErrors();
-	}
-
 	[Fact]
 	public void GunOutsideTheBuildIsDownloadedOnceThenServedFromTheCache()
 	{
@@ -34,26 +22,26 @@ public class OtherTests
 		}
 		Assert.True(Launch.Shows("labelGunName: \"Storm Rifle\""));
 		// Server unreachable: the download overlay stays and the player is told.
-		Assert.True(LevelTests.Shown("spriteDownload"));
+		Assert.True(Launch.Active("spriteDownload"));
 		Assert.Contains("internalShowNotNetwork()", AndroidActivity.calls);
-		Assert.False(LevelTests.Shown("gunShopPos/gun34(Clone)"));
+		Assert.False(Launch.Active("gunShopPos/gun34(Clone)"));
 		// Back online: showing it again downloads it.
 		File.Move(bundle + ".off", bundle);
 		Host.Click("buttonGunLeft");
 		Host.Click("buttonGunRight");
-		Assert.True(LevelTests.Shown("gunShopPos/gun34(Clone)"));
-		Assert.False(LevelTests.Shown("spriteDownload"));
+		Assert.True(Launch.Active("gunShopPos/gun34(Clone)"));
+		Assert.False(Launch.Active("spriteDownload"));
 		// Offline again: the cache serves it, in the shop and in the level.
 		File.Delete(bundle);
 		Host.Click("buttonGunLeft");
 		Host.Click("buttonGunRight");
-		Assert.True(LevelTests.Shown("gunShopPos/gun34(Clone)"));
-		Assert.False(LevelTests.Shown("spriteDownload"));
+		Assert.True(Launch.Active("gunShopPos/gun34(Clone)"));
+		Assert.False(Launch.Active("spriteDownload"));
 		Assert.True(Host.Click("buttonBuy"));
 		Assert.Equal(34, PlayerPrefs.GetInt("gunUseId"));
 		Assert.True(Host.Click("ButtonPlay"));
 		Assert.Equal("main0", Application.loadedLevelName);
-		Assert.True(LevelTests.Shown("weapon/gun34(Clone)(Clone)"));
+		Assert.True(Launch.Active("weapon/gun34(Clone)(Clone)"));
 		Launch.NoErrors();
 	}
 

@@ -8,19 +8,6 @@ using Xunit;
 
 public class RuleTests
 {
-	// The level reached and saved, started from the task screen as a player does.
-	static GlobeScript Play(int level, params (string key, int value)[] saved)
-	{
-		Launch.With(saved.Append(("levelNum", level)).ToArray());
-		Launch.ToMain();
-		Assert.True(Host.Click("buttonTaskMode"));
-		Assert.True(Host.Click("buttonTaskPlay"));
-		Assert.True(Host.Click("ButtonPlay"));
-		Assert.Equal(level, Globedata.levelNum);
-		Assert.NotNull(GlobeScript.instance);
-		return GlobeScript.instance;
-	}
-
 	static string Ticks(double secondsAgo)
 	{
 		return DateTime.Now.AddSeconds(-secondsAgo).Ticks.ToString();
@@ -207,7 +194,8 @@ public class RuleTests
 	[InlineData(0, 6, 3, 1, 3)]		// only the main goal; the best count saved stays
 	public void VictoryStarsAddOneForEachSideGoalMet(int headshots, int missed, int before, int stars, int saved)
 	{
-		GlobeScript level = Play(5, ("levelStar5", before));
+		Launch.Play(5, ("levelStar5", before));
+		GlobeScript level = GlobeScript.instance;
 		level.starNum = 1;
 		level.extra[1] = headshots;
 		level.extra[4] = missed;
@@ -221,7 +209,8 @@ public class RuleTests
 	[Fact]
 	public void ComboMultipliesGainsOnlyAndGrowsWithQuickKills()
 	{
-		GlobeScript level = Play(5);
+		Launch.Play(5);
+		GlobeScript level = GlobeScript.instance;
 		UIPlaying ui = level.UIplay;
 		// combo count, what 25 points become
 		var steps = new (int combo, int score)[] { (0, 25), (3, 25), (4, 27), (9, 30), (49, 50), (53, 50) };
@@ -261,7 +250,8 @@ public class RuleTests
 	[Fact]
 	public void ScoreLabelIsPaddedToSixDigits()
 	{
-		UIPlaying ui = Play(5).UIplay;
+		Launch.Play(5);
+		UIPlaying ui = GlobeScript.instance.UIplay;
 		var shown = new (int score, string text)[] {
 			(0, "000000"), (9, "000009"), (10, "000010"), (99, "000099"), (100, "000100"), (999, "000999"), (1000, "001000"),
 			(9999, "009999"), (10000, "010000"), (99999, "099999"), (100000, "100000"), (1234567, "1234567"), (-5, "000000"),

@@ -9,7 +9,6 @@ namespace UnityEngine {
 
 		// Every call made through the bridge, as "name(args)".
 		public static List<string> calls = new List<string>();
-		public static string model = "Android";
 
 		private static bool nextPurchasePaid;
 		private static DateTime fixedClock;
@@ -73,7 +72,7 @@ namespace UnityEngine {
 		}
 
 		public string getModel () {
-			return model;
+			return "Android";
 		}
 
 		// No ad is ever loaded.

@@ -17,7 +17,7 @@ namespace UnityEngine {
 			return (T)Invoke(methodName, args);
 		}
 
-		// Each call is recorded and printed, so a run shows what the device was asked.
+		// Each call is recorded and printed.
 		private object Invoke (string methodName, object[] args) {
 			string call = methodName + "(" + string.Join(", ", args) + ")";
 			AndroidActivity.calls.Add(call);

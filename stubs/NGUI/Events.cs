@@ -6,7 +6,7 @@ public class UIButton : MonoBehaviour {
 	private string mNormalSprite;
 	private Color mDefaultColor = Color.white;
 
-	// The button is always in its normal state here, so its sprite and colour show at once.
+	// Always in its normal state: the sprite and colour show at once.
 	public string normalSprite {
 		get { return mNormalSprite; }
 		set {

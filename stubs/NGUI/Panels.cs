@@ -4,7 +4,6 @@ using UnityEngine;
 public class UIPanel : UIRect {
 
 	public Vector2 clipOffset;
-	private Vector2 clipCenter;
 	private Vector2 clipSize;
 	private float mAlpha = 1f;
 
@@ -14,7 +13,6 @@ public class UIPanel : UIRect {
 	}
 
 	public void SetRect (float x, float y, float width, float height) {
-		clipCenter = new Vector2(x, y);
 		clipSize = new Vector2(width, height);
 	}
 
@@ -26,7 +24,7 @@ public class UIPanel : UIRect {
 		return clipSize;
 	}
 
-	// Nothing is rendered, so there is no draw call to rebuild.
+	// Nothing is drawn.
 	public void SetDirty () {}
 }
 
@@ -52,7 +50,7 @@ public class SpringPanel : MonoBehaviour {
 		return sp;
 	}
 
-	// Moves the panel part of the way each frame and shifts its clipOffset the other way, so the clipped area stays put.
+	// Eases the panel toward target; clipOffset moves the other way so the clipped area stays put.
 	protected void Update () {
 		Vector3 before = transform.localPosition;
 		Vector3 after = Vector3.Lerp(before, target, (float)(1 - System.Math.Exp(-strength * RealTime.deltaTime)));

@@ -3,45 +3,23 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour {
 
-	public enum Style {
-		Once,
-		Loop,
-		PingPong,
-	}
-
-	public Style style = Style.Once;
 	public float duration = 1f;
 	private float factor;
-	private int direction = 1;
 
 	protected void Update () {
-		factor += direction * (duration > 0f ? RealTime.deltaTime / duration : 1f);
-		bool finished = false;
-		if (direction > 0 ? factor >= 1f : factor <= 0f) {
-			if (style == Style.Loop) {
-				factor -= direction;
-			} else if (style == Style.PingPong) {
-				factor = direction > 0 ? 2f - factor : -factor;
-				direction = -direction;
-			} else {
-				finished = true;
-			}
-		}
-		factor = System.Math.Max(0f, System.Math.Min(1f, factor));
+		factor = System.Math.Min(1f, factor + (duration > 0f ? RealTime.deltaTime / duration : 1f));
 		Sample(factor);
-		if (finished) {
+		if (factor >= 1f) {
 			enabled = false;
 		}
 	}
 
 	public void ResetToBeginning () {
 		factor = 0f;
-		direction = 1;
 		Sample(0f);
 	}
 
 	public void PlayForward () {
-		direction = 1;
 		enabled = true;
 	}
 

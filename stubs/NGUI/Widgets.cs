@@ -46,7 +46,7 @@ public class UIWidget : UIRect {
 		height = h;
 	}
 
-	// Art is a blank placeholder and nothing is rendered, so there is no size to snap to and nothing to redraw.
+	// Nothing is drawn.
 	public void MakePixelPerfect () {}
 
 	public void MarkAsChanged () {}

@@ -1,5 +1,4 @@
 // Stand-in for UnityEngine's assets and scene parts with no device behind them: Shader, Material, Texture, TextAsset, Renderer, Light, Camera, AudioSource.
-using System;
 
 namespace UnityEngine {
 	// No GPU here, so no shader is supported.
@@ -17,7 +16,6 @@ namespace UnityEngine {
 
 	public class Material : Object {
 		public Shader shader;
-		public Texture mainTexture;
 		public Vector2 mainTextureOffset;
 
 		public Material(Shader shader) { this.shader = shader; }
@@ -38,7 +36,6 @@ namespace UnityEngine {
 			get { return shared ?? (shared = new Material(null)); }
 			set { shared = value; }
 		}
-		public Material material { get { return sharedMaterial; } set { shared = value; } }
 		public Material[] materials { get { return new Material[] { sharedMaterial }; } }
 	}
 
@@ -50,18 +47,6 @@ namespace UnityEngine {
 
 	public class Camera : Behaviour {
 		public float fieldOfView = 60f;
-
-		// The first enabled camera tagged "MainCamera" on an active object.
-		public static Camera main {
-			get {
-				foreach (Camera c in (Camera[])FindObjectsOfType(typeof(Camera))) {
-					if (c.enabled && c.tag == "MainCamera") {
-						return c;
-					}
-				}
-				return null;
-			}
-		}
 	}
 
 	// No sound device: playing is a state.

@@ -8,9 +8,7 @@ namespace UnityEngine {
 		[NonSerialized] internal bool self = true, keep, asset, pendingWake;
 		[NonSerialized] Transform t;
 		public int layer;
-		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object") {}
 		public GameObject(string name, params Type[] components) {
 			this.name = name;
 			t = new Transform();
@@ -23,7 +21,6 @@ namespace UnityEngine {
 		}
 
 		public Transform transform { get { return t; } }
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return self; } }
 		public bool activeInHierarchy {
 			get { return self && (t.parent == null ? !asset : t.parent.gameObject.activeInHierarchy); }
@@ -56,11 +53,6 @@ namespace UnityEngine {
 			}
 			return list;
 		}
-
-		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Light light { get { return GetComponent<Light>(); } }
-		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
 
 		public T GetComponent<T>() {
 			foreach (Component c in comps) {
@@ -99,11 +91,6 @@ namespace UnityEngine {
 			return list.ToArray();
 		}
 
-		public T GetComponentInChildren<T>() {
-			T[] all = GetComponentsInChildren<T>();
-			return all.Length > 0 ? all[0] : default(T);
-		}
-
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) {
 			List<T> list = new List<T>();
@@ -134,7 +121,6 @@ namespace UnityEngine {
 		// Calls the method on every script of an active object; one argument at most.
 		public void SendMessage(string methodName) { Player.Send(this, methodName, null, false); }
 		public void SendMessage(string methodName, object value) { Player.Send(this, methodName, value, true); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { SendMessage(methodName, value); }
 
 		// An active object by name, or by a path "a/b" of names down the hierarchy.
 		public static GameObject Find(string name) {

@@ -30,8 +30,6 @@ namespace UnityEngine {
 			return StartCoroutine((IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new object[] { value }));
 		}
 
-		public void StopAllCoroutines() { Player.StopCoroutines(this); }
-
 		public static void print(object message) { Debug.Log(message); }
 	}
 
@@ -54,6 +52,5 @@ namespace UnityEngine {
 		internal bool done;
 
 		public bool isDone { get { return done; } }
-		public float progress { get { return done ? 1f : 0f; } }
 	}
 }

@@ -1,13 +1,10 @@
 // Stand-in for UnityEngine's Object: names, null after Destroy, Instantiate as a deep copy, scene-wide searches.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 
 namespace UnityEngine {
-	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 4, NotEditable = 8, HideAndDontSave = 13 }
-
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+	public enum HideFlags { HideAndDontSave = 13 }
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
 	public class RequireComponent : Attribute {
@@ -78,11 +75,6 @@ namespace UnityEngine {
 			return (Object[])result;
 		}
 
-		public static Object FindObjectOfType(Type type) {
-			Object[] all = FindObjectsOfType(type);
-			return all.Length > 0 ? all[0] : null;
-		}
-
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
 			return Clone(original, true, position, rotation);
 		}
@@ -90,8 +82,7 @@ namespace UnityEngine {
 			return Clone(original, false, Vector3.zero, Quaternion.identity);
 		}
 
-		// Copies the whole hierarchy with its components; references into the copied hierarchy point
-		// at the copies. A copy of a prefab comes out active, as a saved prefab is.
+		// Copies the hierarchy with its components; references inside it point at the copies. A prefab's copy is active.
 		static Object Clone(Object original, bool placed, Vector3 position, Quaternion rotation) {
 			if (IsNull(original)) {
 				throw new ArgumentException("The Object you want to instantiate is null.");
@@ -125,7 +116,6 @@ namespace UnityEngine {
 			GameObject go = new GameObject(src.name);
 			made.Add(go);
 			go.layer = src.layer;
-			go.tag = src.tag;
 			go.self = src.self;
 			map[src] = go;
 			map[src.transform] = go.transform;

@@ -1,12 +1,11 @@
 // Stand-in for UnityEngine's physics queries: Raycast against the active box colliders.
-using System;
 
 namespace UnityEngine {
 	public class Collider : Component {
 		public bool enabled = true;
 	}
 
-	// A box of size around center, both in the object's own space, so it turns and scales with it.
+	// A box of size around center, in the object's own space.
 	public class BoxCollider : Collider {
 		public Vector3 center = Vector3.zero;
 		public Vector3 size = Vector3.one;
@@ -53,23 +52,9 @@ namespace UnityEngine {
 	public static class Physics {
 		public const int IgnoreRaycastLayer = 1 << 2;
 		public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-		public const int AllLayers = ~0;
 
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo) {
 			return Raycast(ray.origin, ray.direction, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers);
-		}
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) {
-			return Raycast(ray.origin, ray.direction, out hitInfo, distance, DefaultRaycastLayers);
-		}
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask) {
-			return Raycast(ray.origin, ray.direction, out hitInfo, distance, layerMask);
-		}
-
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) {
-			return Raycast(origin, direction, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers);
-		}
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance) {
-			return Raycast(origin, direction, out hitInfo, distance, DefaultRaycastLayers);
 		}
 
 		// The nearest enabled box collider on an active object whose layer is in the mask; a ray

@@ -90,9 +90,8 @@ namespace UnityEngine {
 			objects.RemoveAll(go => go.destroyed);
 			routines.RemoveAll(c => c.done);
 			PlayerPrefs.Flush();
-			Time.time += Time.deltaTime;
 			Time.realtimeSinceStartup += frameTime;
-			Time.frameCount = ++frameCount;
+			frameCount++;
 			Input.EndFrame();
 		}
 

@@ -9,14 +9,11 @@ namespace UnityEngine {
 	// Counted from the frames run, not from the wall clock.
 	public static class Time {
 		public static float deltaTime { get; internal set; }
-		public static float time { get; internal set; }
 		public static float realtimeSinceStartup { get; internal set; }
-		public static int frameCount { get; internal set; }
 		public static float timeScale = 1f;
 
 		internal static void Reset() {
-			deltaTime = time = realtimeSinceStartup = 0;
-			frameCount = 0;
+			deltaTime = realtimeSinceStartup = 0;
 			timeScale = 1f;
 		}
 	}
@@ -27,7 +24,7 @@ namespace UnityEngine {
 		public static float dpi = 240f;
 	}
 
-	public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, Menu = 319 }
+	public enum KeyCode { Escape = 27 }
 
 	// This device has no gyroscope: it stays off.
 	public class Gyroscope {
@@ -64,7 +61,7 @@ namespace UnityEngine {
 		}
 	}
 
-	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer }
+	public enum RuntimePlatform { Android }
 
 	public static class Application {
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
@@ -161,25 +158,11 @@ namespace UnityEngine {
 
 		public static int GetInt(string key) { return Get(key, 0); }
 		public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
-		public static float GetFloat(string key) { return Get(key, 0f); }
 		public static float GetFloat(string key, float defaultValue) { return Get(key, defaultValue); }
-		public static string GetString(string key) { return Get(key, ""); }
 		public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
 		public static void SetInt(string key, int value) { Set(key, value); }
 		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value ?? ""); }
-		public static bool HasKey(string key) { return Data.ContainsKey(key); }
-
-		public static void DeleteKey(string key) {
-			if (Data.Remove(key)) {
-				dirty = true;
-			}
-		}
-
-		public static void DeleteAll() {
-			Data.Clear();
-			dirty = true;
-		}
 
 		public static void Save() {
 			dirty = data != null;
@@ -232,8 +215,5 @@ namespace UnityEngine {
 	// A device with no GPU.
 	public static class SystemInfo {
 		public static bool supportsImageEffects { get { return false; } }
-		public static string deviceModel { get { return "Console"; } }
-		public static int processorCount { get { return Environment.ProcessorCount; } }
-		public static int systemMemorySize { get { return (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes >> 20); } }
 	}
 }

@@ -1,10 +1,8 @@
 // Stand-in for UnityEngine's Transform: the hierarchy and local/world position, rotation and scale.
-using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine {
-	public class Transform : Component, IEnumerable {
+	public class Transform : Component {
 		Vector3 lpos = Vector3.zero, lscale = Vector3.one;
 		Quaternion lrot = Quaternion.identity;
 		Transform par;
@@ -40,7 +38,7 @@ namespace UnityEngine {
 			}
 		}
 
-		// Places a fresh copy under p with src's local pose (used by Instantiate).
+		// Places a fresh copy under p with src's local pose.
 		internal void Adopt(Transform p, Transform src) {
 			Link(p);
 			lpos = src.lpos;
@@ -57,7 +55,6 @@ namespace UnityEngine {
 		public Transform root { get { return par == null ? this : par.root; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
-		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		// A direct child by name, or a path "a/b" of names; inactive children count too.
 		public Transform Find(string name) {
@@ -110,12 +107,9 @@ namespace UnityEngine {
 			p = Quaternion.Inverse(lrot) * (p - lpos);
 			return new Vector3(p.x / lscale.x, p.y / lscale.y, p.z / lscale.z);
 		}
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
 		// Turns about the object's own axes by Euler angles in degrees.
 		public void Rotate(Vector3 eulerAngles) { lrot = lrot * Quaternion.Euler(eulerAngles); }
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 
 		public void LookAt(Transform target) { LookAt(target.position); }
 		public void LookAt(Vector3 worldPosition) {
