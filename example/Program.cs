@@ -34,7 +34,7 @@ public static class Program
 				case "quit": Host.Quit(); return;
 				default: Console.WriteLine("unknown command: " + w[0]); break;
 				}
-			} catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException) {
+			} catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException || e is FileNotFoundException) {
 				Console.WriteLine("bad command: " + line.Trim());
 			}
 		}

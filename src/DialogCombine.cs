@@ -80,8 +80,8 @@ public class DialogCombine : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Subtracts every recipe quantity from the owned parts, then marks the gun as owned if it was
-	/// not already.
+	/// Subtracts every recipe quantity from the owned parts and the recipe's price from the money,
+	/// marks the gun as owned if it was not already, then refreshes the counts.
 	/// </summary>
 	public void combineGun(){
 		if(!isEnough()){
@@ -94,8 +94,11 @@ public class DialogCombine : MonoBehaviour {
 			aimNum = Globedata.gunItemNumber[MonoInstance<GlobeMenu>.instance.gunNum][i];
 			GameData.SetGameData(DataName.propsNum+""+Globedata.gunItemID[MonoInstance<GlobeMenu>.instance.gunNum][i],tempNum-aimNum);
 		}
+		GameData.SetMoneyNum(Globedata.moneyNum-Globedata.gunItemPrice[MonoInstance<GlobeMenu>.instance.gunNum]);
+		MonoInstance<GlobeMenu>.instance.UI.initMoneyLabel();
 		if(GameData.GetGameData(DataName.gun+""+MonoInstance<GlobeMenu>.instance.gunNum,0)==0){
 			GameData.SetGameData(DataName.gun+""+MonoInstance<GlobeMenu>.instance.gunNum,1);
 		}
+		initCombine();
 	}
 }

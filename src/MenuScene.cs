@@ -230,6 +230,7 @@ public class MenuScene : MonoBehaviour , OnButtonClickListener
 				break;
 
 			case BUTTON_AddMoney:
+			case BUTTON_Money:
 				// Opening the money shop from inside itself is skipped, so the stored return
 				// screen is never overwritten with moneyShop.
 				if (MonoInstance<GlobeMenu>.instance.menuType != MenuType.moneyShop) {
@@ -521,9 +522,6 @@ public class MenuScene : MonoBehaviour , OnButtonClickListener
 				}
 				break;
 
-			case BUTTON_Money:
-				break;
-
 			case BUTTON_Gun:
 				if (MonoInstance<GlobeMenu>.instance.menuType != MenuType.gunShop) {
 					MonoInstance<GlobeMenu>.instance.UI.setHide (MonoInstance<GlobeMenu>.instance.menuType);
@@ -567,7 +565,7 @@ public class MenuScene : MonoBehaviour , OnButtonClickListener
 				break;
 
 			case BUTTON_FirstRate:
-
+				Platform.Rating ();
 				break;
 
 			case BUTTON_FirstSetting:

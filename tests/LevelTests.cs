@@ -47,11 +47,11 @@ public class LevelTests
 		Host.Key("escape");
 		Assert.False(Launch.Active("guideLevel1"));
 		Host.Wait(3);
-		Assert.True(Launch.Active("weapon/gun1(Clone)"));
+		Assert.True(Launch.Active("weapon/gun2(Clone)"));
 		Assert.False(Launch.Active("buttonGlasses"));
 		Assert.Equal(3, Targets().Count(t => t.transform.eulerAngles.x < 1));
 		Assert.True(Launch.Active("wall"));
-		Assert.Equal("30/30", Launch.Label("labelBullet"));
+		Assert.Equal("8/8", Launch.Label("labelBullet"));
 		Assert.Equal("000000", Launch.Label("labelScore"));
 		Assert.True(Launch.Shows("labelInfo: \"Shoot down the target,Achieve 200 score.\""));
 		Assert.True(Launch.Shows("SpriteTask1 [neiyemian_0007_headshot]"));
@@ -73,6 +73,7 @@ public class LevelTests
 		AimAt(-4, 1.6f, 18);
 		Host.Press("buttonFire");
 		Assert.True(left.leftAnchor.absolute < rest);
+		Host.Wait(1);
 		Host.Release("buttonFire");
 		Host.Wait(1);
 		Assert.Equal(rest, left.leftAnchor.absolute);
@@ -339,8 +340,7 @@ public class LevelTests
 	[Fact]
 	public void SniperLensZoomsInAndReloadTakesItOff()
 	{
-		Launch.Play(1, ("gunUseId", 18));
-		Host.Key("escape");
+		Launch.Play(2, ("gunUseId", 18));
 		Camera eye = Host.Find("weapon").GetComponent<Camera>();
 		Assert.True(Launch.Active("weapon/gun18(Clone)"));
 		Assert.True(Host.Click("buttonGlasses"));

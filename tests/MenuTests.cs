@@ -76,6 +76,8 @@ public class MenuTests
 		Assert.Contains("internalMoreGames()", AndroidActivity.calls);
 		Assert.Equal(1, Launch.Saved("moreGames"));
 		Assert.False(Launch.Active("redPoint"));
+		Assert.True(Host.Click("ButtonRate"));
+		Assert.Contains("internalRating()", AndroidActivity.calls);
 		Launch.ToMain();
 		Assert.True(Launch.Active("ContainerMain"));
 		Host.Click("buttonBack");
@@ -135,6 +137,10 @@ public class MenuTests
 		Assert.Equal("Rescue 1 hostages.\n", Launch.Label("labelTaskAim0"));
 		Host.Click("buttonTask10");
 		Assert.Equal("Find out and defeat the\n Boss.", Launch.Label("labelTaskAim0"));
+		// Task 1 takes pistols only.
+		Host.Click("buttonTask1");
+		Assert.True(Host.Click("buttonTaskPlay"));
+		Assert.Equal("Pistol", Launch.Label("labelGunName"));
 		Launch.NoErrors();
 	}
 
@@ -185,6 +191,11 @@ public class MenuTests
 		Assert.True(Launch.Shows("Sprite [zuanshi]"));
 		Host.Click("buttonBuy");
 		Assert.Equal(new[] { 0, 1, 8, 500 }, new[] { "gem", "gun8", "gunUseId", "money" }.Select(Launch.Saved));
+		// The bottom bar's Money opens the money shop, and back returns to the gun shop.
+		Assert.True(Host.Click("buttonMoney"));
+		Assert.Equal("Money Shop", Launch.Label("labelName"));
+		Host.Click("buttonBack");
+		Assert.Equal("Gun Shop", Launch.Label("labelName"));
 		Launch.NoErrors();
 	}
 
@@ -208,22 +219,24 @@ public class MenuTests
 		Launch.NoErrors();
 	}
 
-	[Theory]
-	[InlineData(2, 1)]
-	[InlineData(1, 0)]
-	public void CombineMakesTheGunOnlyFromEnoughPartsAndBackLeavesTheShop(int parts4004, int owned)
+	[Fact]
+	public void CombineMakesTheGunOnlyFromEnoughPartsAndBackLeavesTheShop()
 	{
-		AtMain(("money", 2400), ("propsNum4001", 1), ("propsNum4002", 1), ("propsNum4003", 2), ("propsNum4004", parts4004));
+		AtMain(("money", 5000), ("propsNum4001", 1), ("propsNum4002", 1), ("propsNum4003", 2), ("propsNum4004", 2));
 		Host.Click("buttonShop");
 		Host.Click("buttonGunRight");
 		Host.Click("buttonCombine");
 		Assert.Equal("Combine", Launch.Label("labelName"));
 		Assert.Equal("Scout Rifle", Launch.Label("dialogCombine/labelGunName"));
-		Assert.Equal(parts4004 + "/2", Launch.Label("labelNumInfo4"));
+		Assert.Equal("2/2", Launch.Label("labelNumInfo4"));
 		Assert.Equal("2400", Launch.Label("labelNumInfo5"));
 		Host.Click("buttonInterCombine");
-		Assert.Equal(owned, Launch.Saved("gun4"));
-		Assert.Equal(owned == 1 ? 0 : 2, Launch.Saved("propsNum4003"));
+		Assert.Equal(1, Launch.Saved("gun4"));
+		Assert.Equal("2600", Launch.Label("labelMoney"));
+		Assert.Equal("0/2", Launch.Label("labelNumInfo4"));
+		// A second tap finds too few parts and takes nothing.
+		Host.Click("buttonInterCombine");
+		Assert.Equal(new[] { 0, 2600 }, new[] { "propsNum4003", "money" }.Select(Launch.Saved));
 		// Back goes to the main screen, the shop's buttons gone.
 		Host.Key("escape");
 		Assert.Equal("Carbine", Launch.Label("labelName"));

@@ -9,7 +9,7 @@ public class OtherTests
 	[Fact]
 	public void GunOutsideTheBuildIsDownloadedOnceThenServedFromTheCache()
 	{
-		Launch.With(("gun34", 1));
+		Launch.With(("gun34", 1), ("levelNum", 4));
 		Launch.ToMain();
 		// A build that ships without gun 34: its model comes from the asset server.
 		Globedata.gunInNum = Globedata.gunInNum.Where(g => g != 34).ToArray();

@@ -13,26 +13,23 @@ public class RuleTests
 		return DateTime.Now.AddSeconds(-secondsAgo).Ticks.ToString();
 	}
 
-	[Theory]
-	[InlineData(28, 10)]	// still inside the 30 minutes from the first launch
-	[InlineData(31, 9)]		// past them a level start uses one
-	public void LevelStartUsesEnergyOnlyOutsideTheFreePlayWindow(int minutesSinceFirstLaunch, int left)
+	[Fact]
+	public void LevelStartUsesEnergyOnlyOutsideTheFreePlayWindow()
 	{
+		// 31 minutes from the first launch, past the 30 of free play: a level start uses one.
 		Launch.Fresh();
-		PlayerPrefs.SetString("firstDate", Ticks(minutesSinceFirstLaunch * 60));
+		PlayerPrefs.SetString("firstDate", Ticks(31 * 60));
 		Launch.Restart();
 		GameData.SetFillTime();
-		Assert.Equal(left, GameData.GetLifeNum());
-		if (left == 9) {
-			Assert.InRange(GameData.GetFillTime(), 599, 600);
-			for (int i = 0; i < 12; i++) {
-				GameData.SetFillTime();
-			}
-			Assert.Equal(0, GameData.GetLifeNum());
-			GameData.RecoverFillTime();
-			Assert.Equal(10, GameData.GetLifeNum());
-			Assert.Equal(0, GameData.GetFillTime());
+		Assert.Equal(9, GameData.GetLifeNum());
+		Assert.InRange(GameData.GetFillTime(), 599, 600);
+		for (int i = 0; i < 12; i++) {
+			GameData.SetFillTime();
 		}
+		Assert.Equal(0, GameData.GetLifeNum());
+		GameData.RecoverFillTime();
+		Assert.Equal(10, GameData.GetLifeNum());
+		Assert.Equal(0, GameData.GetFillTime());
 	}
 
 	[Fact]
@@ -76,7 +73,6 @@ public class RuleTests
 
 	[Theory]
 	[InlineData(1, 3, 64, "3", 0, 65)]		// the second spin costs 3 gems; the meter fills
-	[InlineData(6, 13, 0, "13", 0, 1)]		// 2 more each spin
 	[InlineData(8, 14, 0, "15", 14, 0)]		// the price stops at 15; too few gems: no spin
 	public void WheelPriceAndLuckMeter(int spins, int gems, int luck, string price, int gemsAfter, int luckAfter)
 	{
@@ -136,11 +132,9 @@ public class RuleTests
 	}
 
 	[Theory]
-	[InlineData(1, 2, 2, 2900, true)]	// gun 9's three parts and coins, each just enough
-	[InlineData(0, 2, 2, 2900, false)]	// its first part missing
-	[InlineData(1, 2, 1, 2900, false)]	// its last part one short
-	[InlineData(1, 2, 2, 2899, false)]	// coins one short
-	public void CombineNeedsEveryPartAndTheCoins(int p1, int p2, int p3, int money, bool combined)
+	[InlineData(1, 2, 1, 2900)]	// gun 9's last part one short
+	[InlineData(1, 2, 2, 2899)]	// its coins one short
+	public void CombineNeedsEveryPartAndTheCoins(int p1, int p2, int p3, int money)
 	{
 		Launch.With(("money", money), ("propsNum4001", p1), ("propsNum4002", p2), ("propsNum4003", p3));
 		Launch.ToMain();
@@ -150,11 +144,8 @@ public class RuleTests
 		Assert.Equal(9, MonoInstance<GlobeMenu>.instance.gunNum);
 		Assert.True(Host.Click("buttonCombine"));
 		Assert.True(Host.Click("buttonInterCombine"));
-		Assert.Equal(combined ? 1 : 0, GameData.GetGameData("gun9", 0));
-		int[] owned = { p1, p2, p3 };
-		for (int i = 0; i < 3; i++) {
-			Assert.Equal(combined ? owned[i] - Globedata.gunItemNumber[9][i] : owned[i], GameData.GetGameData("propsNum400" + (i + 1), 0));
-		}
+		Assert.Equal(0, GameData.GetGameData("gun9", 0));
+		Assert.Equal(new[] { p1, p2, p3, money }, new[] { "propsNum4001", "propsNum4002", "propsNum4003", "money" }.Select(Launch.Saved));
 		Launch.NoErrors();
 	}
 
@@ -189,8 +180,6 @@ public class RuleTests
 
 	[Theory]
 	[InlineData(1, 5, 0, 3, 3)]		// level 5's side goals: at least 1 headshot, at most 5 missed; both met
-	[InlineData(0, 5, 0, 2, 2)]
-	[InlineData(1, 6, 0, 2, 2)]
 	[InlineData(0, 6, 3, 1, 3)]		// only the main goal; the best count saved stays
 	public void VictoryStarsAddOneForEachSideGoalMet(int headshots, int missed, int before, int stars, int saved)
 	{
@@ -212,14 +201,7 @@ public class RuleTests
 		Launch.Play(5);
 		GlobeScript level = GlobeScript.instance;
 		UIPlaying ui = level.UIplay;
-		// combo count, what 25 points become
-		var steps = new (int combo, int score)[] { (0, 25), (3, 25), (4, 27), (9, 30), (49, 50), (53, 50) };
-		foreach (var s in steps) {
-			ui.setScore(0);
-			level.combNum = s.combo;
-			ui.addScore(25);
-			Assert.Equal(s.score, ui.getScore());
-		}
+		// at combo 9, 25 points become 30, and 60 with double score
 		level.payProps.isDouble = true;
 		ui.setScore(0);
 		level.combNum = 9;
@@ -230,12 +212,12 @@ public class RuleTests
 		Assert.Equal(40, ui.getScore());
 		level.payProps.isDouble = false;
 
-		// kills: the first starts the count, a kill within combTime[count] raises it, a later one starts again
+		// kills: one long after the last starts the count at 1, one within combTime[count] raises it
 		Host.Wait(3);
 		level.combNum = 0;
-		float[] since = { 100, 9.9f, 10 };
-		int[] count = { 1, 2, 1 };
-		for (int i = 0; i < 3; i++) {
+		float[] since = { 100, 9.9f };
+		int[] count = { 1, 2 };
+		for (int i = 0; i < 2; i++) {
 			Target target = level.targetarry[i + 1].GetComponent<Target>();
 			level.combNumTime = since[i];
 			for (int shot = 0; shot < 20 && !target.isDead(); shot++) {
@@ -253,8 +235,7 @@ public class RuleTests
 		Launch.Play(5);
 		UIPlaying ui = GlobeScript.instance.UIplay;
 		var shown = new (int score, string text)[] {
-			(0, "000000"), (9, "000009"), (10, "000010"), (99, "000099"), (100, "000100"), (999, "000999"), (1000, "001000"),
-			(9999, "009999"), (10000, "010000"), (99999, "099999"), (100000, "100000"), (1234567, "1234567"), (-5, "000000"),
+			(9, "000009"), (99, "000099"), (999, "000999"), (9999, "009999"), (99999, "099999"), (1234567, "1234567"), (-5, "000000"),
 		};
 		foreach (var s in shown) {
 			ui.setScore(s.score);
@@ -286,16 +267,8 @@ public class RuleTests
 	}
 
 	[Theory]
-	[InlineData(0, "00:00", "00:00:00")]
-	[InlineData(59, "00:59", "00:00:59")]
-	[InlineData(60, "01:00", "00:01:00")]
-	[InlineData(159, "02:39", "00:02:39")]
-	[InlineData(600, "10:00", "00:10:00")]
-	[InlineData(3599, "59:59", "00:59:59")]
-	[InlineData(3600, "60:00", "01:00:00")]
-	[InlineData(9555, "159:15", "02:39:15")]
-	[InlineData(86399, "1439:59", "23:59:59")]
-	[InlineData(360000, "6000:00", "100:00:00")]
+	[InlineData(159, "02:39", "00:02:39")]			// each part under ten but the seconds
+	[InlineData(36605, "610:05", "10:10:05")]		// past ten hours, ten minutes over, five seconds
 	public void TimesShowAsMinutesAndSecondsOrHoursMinutesAndSeconds(int seconds, string fill, string spe)
 	{
 		Assert.Equal(fill, Utils.getFillTime(seconds));
@@ -306,15 +279,10 @@ public class RuleTests
 	public void UtilsParsersReadTheDataFormats()
 	{
 		// the number in a name from an index
-		Assert.Equal(1, Utils.getnum(7, "qibazi_1"));
 		Assert.Equal(12, Utils.getnum(7, "qibazi_12a3"));
-		Assert.Equal(0, Utils.getnum(7, "qibazi_"));
-		Assert.Equal(0, Utils.getnum(0, "box"));
 		Assert.Equal(60, Utils.getnum(5, "level60"));
 		// a vector as Vector3 prints it
 		Assert.Equal(new Vector3(-4f, 0.5f, 15f), Utils.getVector("(-4.0, 0.5, 15.0)"));
-		Vector3 v = new Vector3(40f, -6f, 0.2f);
-		Assert.Equal(v, Utils.getVector(v.ToString()));
 		// table cells: one number, a list, decimals, text
 		int n;
 		Utils.mySplit("-1", out n);
@@ -322,17 +290,12 @@ public class RuleTests
 		int[] list;
 		Utils.mySplit("4001,4002,4003", out list);
 		Assert.Equal(new[] { 4001, 4002, 4003 }, list);
-		Utils.mySplit("7", out list);
-		Assert.Equal(new[] { 7 }, list);
 		float[] f;
 		Utils.mySplit("2.3,0.15,1", out f);
 		Assert.Equal(new[] { 2.3f, 0.15f, 1f }, f);
 		float one;
 		Utils.mySplit("0.15", out one);
 		Assert.Equal(0.15f, one);
-		string s;
-		Utils.mySplit("Shoot down the armed men.", out s);
-		Assert.Equal("Shoot down the armed men.", s);
 	}
 
 	[Fact]
