@@ -38,7 +38,7 @@ public class AdjustPositionX : MonoBehaviour {
 		}
 		else if(ad == AdjustType.adjustGird)
 		{
-			uiGrid.cellHeight = uiGrid.cellHeight * sx;	
+			uiGrid.cellWidth = uiGrid.cellWidth * sx;	
 		}
 		else if(ad == AdjustType.adjustTweenPosition)
 		{

@@ -56,15 +56,17 @@ public class DialogDefeat : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// holeTime counts down from its starting value, and each 0.2 seconds another hole appears, the
-	/// highest index whose delay is passed; the flag stops the loop once the last one is shown.
+	/// holeTime counts down from its starting value, and each 0.2 seconds another hole appears: every
+	/// hole whose delay is passed is shown; the flag stops the loop once the last one is shown.
 	/// </summary>
 	void Update () {
 		if(!holeFlag){
 			holeTime -= Time.deltaTime;
 			for(int i=holeNum-1;i>=0;i--){
 				if(holeTime<-i*0.2f){
-					holeArry[i].SetActiveRecursively(true);
+					for(int j=0;j<=i;j++){
+						holeArry[j].SetActiveRecursively(true);
+					}
 					if(i==holeNum-1){
 						holeFlag = true;
 					}

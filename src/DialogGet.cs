@@ -39,7 +39,7 @@ public class DialogGet : MonoBehaviour {
 			if(getType<=3){
 				int type = getType+1;
 				int num = GameData.GetGameData(DataName.propsNum+"400"+type,0);
-				GameData.SetGameData(DataName.propsNum+"400"+type,num+1);
+				GameData.SetGameData(DataName.propsNum+"400"+type,num+getNum);
 			}else if(getType<=6){
 				int moneyNum = GameData.GetGameData(DataName.money,0);
 				int addNum=0;
@@ -84,6 +84,7 @@ public class DialogGet : MonoBehaviour {
 				bg.SetActiveRecursively(false);
 				gameObject.SetActiveRecursively(false);
 				isSale=false;
+				isFirst = false;
 			}else{
 				isFirst = true;
 				GetNum.text = "Ratonarbiter";

@@ -202,6 +202,10 @@ public class DialogVictory : MonoBehaviour
                 {
                     setTrue(2);
                 }
+                else if (starNum > 1)
+                {
+                    setTrue(1);
+                }
             }
             else if (smallTime < dis)
             {
@@ -289,7 +293,7 @@ public class DialogVictory : MonoBehaviour
                 int nowNum = int.Parse(MonoInstance<GlobeScript>.instance.UIplay.uiGetter.labelScore.GetComponent<UILabel>().text);
                 if (numTemp < nowNum)
                 {
-                    labelMoney.GetComponent<UILabel>().text = (numTemp + 2).ToString();
+                    labelMoney.GetComponent<UILabel>().text = Mathf.Min(numTemp + 2, nowNum).ToString();
                 }
             }
         }
@@ -357,6 +361,7 @@ public class DialogVictory : MonoBehaviour
         {
             dialogGet.SetActiveRecursively(false);
             GetComponent<UIWidget>().alpha = 1;
+            return;
         }
         UISprite sprite = spriteGet.GetComponent<UISprite>();
         UILabel label = labelGet.GetComponent<UILabel>();

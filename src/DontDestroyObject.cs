@@ -29,6 +29,9 @@ public class DontDestroyObject<T> : MonoBehaviour where T : DontDestroyObject<T>
 	
 	public void OnDestroy()
 	{
-		instance = null;
+		if(instance == this)
+		{
+			instance = null;
+		}
 	}
 }

@@ -89,7 +89,7 @@ public class GameScene : MonoBehaviour, OnButtonClickListener, OnButtonPressList
 
 		// The back key closes only the topmost open layer and then returns. The order is small
 		// full-screen view, gem shop, dialog, tutorial guides, and only then the pause toggle.
-		if(Input.GetKey(KeyCode.Escape))
+		if(Input.GetKeyDown(KeyCode.Escape))
 		{
 			tempTime = 0.5f;
 			if(Platform.IsFullScreenSmallShowing())
@@ -238,6 +238,7 @@ public class GameScene : MonoBehaviour, OnButtonClickListener, OnButtonPressList
 		Time.timeScale = preTimeScale;
 		GlobeScript.instance.gameScene.isPause = false;
 		GlobeScript.instance.UIplay.uiGetter.backGround.active = false;
+		AudioManager.instance.recover();
 	}
 	
 	void buyRewardDouble()

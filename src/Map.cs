@@ -16,6 +16,8 @@ public class Map : MonoBehaviour
 	private int[] atime;
 	private int[] ktime;
 	private int[] hp;
+	// Vectors keep up to six decimals, so objects reload where they were placed.
+	private const string vectorFormat = "0.0#####";
 
 	// Use this for initialization
 	void Start () 
@@ -50,8 +52,8 @@ public class Map : MonoBehaviour
 		}
 		
 		ans = string.Empty;									//要写入文件的字串
-		// Records are joined by "#" and fields by "*". Vectors use Vector3's "(x, y, z)" text,
-		// which getVector can read.
+		// Records are joined by "#" and fields by "*". Vectors use Vector3's "(x, y, z)" text in
+		// vectorFormat, which getVector can read.
 		for(int i = 0; i < transform.childCount; i++)
 		{
 			if(i != 0)
@@ -59,7 +61,7 @@ public class Map : MonoBehaviour
 				ans = ans + "#"; 						//另起一行
 			}
 			Transform t = transform.GetChild(i);		//获取特殊物体
-			ans += t.name + "*" + t.position + "*" + t.eulerAngles + "*" + t.localScale;//物体名，位置，角度，缩放
+			ans += t.name + "*" + t.position.ToString(vectorFormat) + "*" + t.eulerAngles.ToString(vectorFormat) + "*" + t.localScale.ToString(vectorFormat);//物体名，位置，角度，缩放
 			// Children whose names start with "qi" must carry a Target whose idnum is below
 			// levelinfo's row count.
 			if( t.name[0] == 'q' && t.name[1] == 'i' )		//如果是目标物
@@ -81,7 +83,7 @@ public class Map : MonoBehaviour
 
 					for(int j = 0; j < len; j++)			//巡逻的路径点记录
 					{
-						ans = ans + "*" + targetScript.road.list[j].transform.position;
+						ans = ans + "*" + targetScript.road.list[j].transform.position.ToString(vectorFormat);
 					}
 				}
 			}
@@ -93,7 +95,7 @@ public class Map : MonoBehaviour
 		{
 			ans = ans + "#"; 							//另起一行
 			Transform t = obj.transform.GetChild(i);	//获取子物体
-			ans += t.name + "*" + t.position + "*" + t.eulerAngles + "*" +  t.localScale;//物体名，位置，角度，缩放
+			ans += t.name + "*" + t.position.ToString(vectorFormat) + "*" + t.eulerAngles.ToString(vectorFormat) + "*" +  t.localScale.ToString(vectorFormat);//物体名，位置，角度，缩放
 		}
 
 
@@ -108,7 +110,7 @@ public class Map : MonoBehaviour
 			for(int i = 0; i < cam.list.Count; i++)
 			{
 				ans = ans + "*";
-				ans += cam.list[i].gameObject.transform.position;
+				ans += cam.list[i].gameObject.transform.position.ToString(vectorFormat);
 			}
 		}
 		

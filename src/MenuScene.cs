@@ -91,9 +91,8 @@ public class MenuScene : MonoBehaviour , OnButtonClickListener
 	void Update ()
 	{
 		tempTime -= Time.deltaTime;
-		// GetKey stays true every frame while the key is held, so only the cooldown below keeps
-		// one long press from repeating backClick every frame.
-		if (Input.GetKey (KeyCode.Escape)) {
+		// GetKeyDown is true only on the frame the key goes down, so holding it steps back once.
+		if (Input.GetKeyDown (KeyCode.Escape)) {
 			// Back is ignored while any panel is showing, hiding or changing, so navigation never
 			// starts on top of a running transition.
 			if (MonoInstance<GlobeMenu>.instance.UI.isShowFlag || MonoInstance<GlobeMenu>.instance.UI.isHideFlag || MonoInstance<GlobeMenu>.instance.UI.isChangeFlag) {

@@ -19,6 +19,9 @@ public class MonoInstance<T> : MonoBehaviour where T : MonoInstance<T>
 	
 	public void OnDestroy()
 	{
-		instance = null;
+		if(instance == this)
+		{
+			instance = null;
+		}
 	}
 }

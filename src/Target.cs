@@ -427,7 +427,7 @@ public class Target : MonoBehaviour {
             if (GlobeScript.instance.levelType != 4)
             {
                 judgeIsFinalShot();//m4375
-                blood += atk;
+                blood += ans;
                 GlobeScript.instance.UIplay.addScore(ans);
                 playAtk(ans);
             }

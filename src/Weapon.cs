@@ -91,7 +91,8 @@ public class Weapon : MonoBehaviour {
         AssetBundleManager.SetAssetBundle(num, version);
         AssetBundle bundle = AssetBundleManager.getAssetBundle(num, version);
         GameObject ob = Instantiate(bundle.mainAsset) as GameObject;
-        // The bundle is unloaded right after the instance is created, and the instance is kept.
+        // The bundle is unloaded right after the instance is created; Start clones the instance and
+        // destroys it.
         AssetBundleManager.Unload(num, version);
         return ob;
     }
@@ -140,6 +141,7 @@ public class Weapon : MonoBehaviour {
             gun = getGunNotInApk(GlobeScript.instance.gunnum, version);
             temp = Instantiate(gun, transform.position + pos, transform.rotation) as GameObject;
             gun.SetActiveRecursively(false);
+            Destroy(gun);
         }
         // The mesh may sit on the first child of "gun" or on that child's children; both cases get
         // the unlit shader.
@@ -846,7 +848,7 @@ public class Weapon : MonoBehaviour {
         Time.timeScale = .05f;
         while (time > .27f)
         {
-            if (GlobeScript.instance.gameScene.isPause)
+            while (GlobeScript.instance.gameScene.isPause)
             {
                 yield return null;
             }
@@ -862,7 +864,7 @@ public class Weapon : MonoBehaviour {
         Time.timeScale = .5f;
         while (time > 0)
         {
-            if (GlobeScript.instance.gameScene.isPause)
+            while (GlobeScript.instance.gameScene.isPause)
             {
                 yield return null;
             }

@@ -235,6 +235,8 @@ public class LevelTests
 		Host.Wait(3);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(Targets().Single(t => t.idnum == 1).isDead());
+		// Head hits on the boss score its 450 hp in all: the killing hit scores what the others left.
+		Assert.Equal("000450", Launch.Label("labelScore"));
 		Assert.True(Launch.Saved("levelStar10") >= 1);
 		Assert.True(Launch.Shows("Special mode has been unlocked."));
 		Launch.NoErrors();

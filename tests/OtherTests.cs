@@ -11,6 +11,11 @@ public class OtherTests
 	{
 		Launch.With(("gun34", 1), ("levelNum", 4));
 		Launch.ToMain();
+		// A copy of the download holder, as a scene may hold one, leaves and the first stays registered.
+		CachingLoadExample holder = DontDestroyObject<CachingLoadExample>.instance;
+		Object.Destroy(Object.Instantiate(holder.gameObject));
+		Host.Wait(0.1f);
+		Assert.Same(holder, DontDestroyObject<CachingLoadExample>.instance);
 		// A build that ships without gun 34: its model comes from the asset server.
 		Globedata.gunInNum = Globedata.gunInNum.Where(g => g != 34).ToArray();
 		string bundle = Path.Combine(UnityEngine.Player.assetServerFolder, "gun34.unity3d");

@@ -302,14 +302,20 @@ public class RuleTests
 	public void MapWritesTheLevelFileThatGlobeScriptReads()
 	{
 		Launch.With(("levelNum", 12));
-		string original = File.ReadAllText(Path.Combine(Player.resourcesFolder, "level", "level12.txt"));
+		// the game's data with one target of level 12 moved off the grid
+		string resources = Player.resourcesFolder, moved = Path.Combine(Path.GetTempPath(), "sniper-tests", Guid.NewGuid().ToString("N"));
+		foreach (string file in Directory.GetFiles(resources, "*", SearchOption.AllDirectories)) {
+			Directory.CreateDirectory(Path.GetDirectoryName(moved + file.Substring(resources.Length)));
+			File.Copy(file, moved + file.Substring(resources.Length));
+		}
+		string level12 = Path.Combine(moved, "level", "level12.txt");
+		File.WriteAllText(level12, File.ReadAllText(level12).Replace("(4.0, 0.0, 58.0)", "(4.25, 0.0, 58.0)"));
+		Player.resourcesFolder = moved;
 		string written = Host.Export(12);
-		Assert.Equal(original, File.ReadAllText(written));
-		// level 12 starts from the file Map wrote, with one target moved there
+		Assert.Equal(File.ReadAllText(level12), File.ReadAllText(written));
+		// level 12 starts from the file Map wrote
 		Assert.True(Host.Click("buttonTaskMode"));
 		Assert.True(Host.Click("buttonTaskPlay"));
-		string resources = Player.resourcesFolder;
-		File.WriteAllText(written, File.ReadAllText(written).Replace("(4.0, 0.0, 58.0)", "(5.0, 0.0, 58.0)"));
 		Player.resourcesFolder = Path.GetDirectoryName(Path.GetDirectoryName(written));
 		try {
 			Assert.True(Host.Click("ButtonPlay"));
@@ -325,7 +331,7 @@ public class RuleTests
 		Target patrol = level.targetarry[7].GetComponent<Target>();
 		Assert.Equal(3, patrol.getWave());
 		Assert.Equal(new[] { new Vector3(-4, 0, 55), new Vector3(-1, 0, 55), new Vector3(-1, 0, 52) }, patrol.way);
-		Assert.Equal(new Vector3(5, 0, 58), level.targetarry[9].transform.position);
+		Assert.Equal(new Vector3(4.25f, 0, 58), level.targetarry[9].transform.position);
 		Launch.NoErrors();
 	}
 }

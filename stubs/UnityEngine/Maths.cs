@@ -67,7 +67,8 @@ namespace UnityEngine {
 
 		public override bool Equals(object o) { return o is Vector3 && this == (Vector3)o; }
 		public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2); }
-		public override string ToString() { return "(" + Mathf.F1(x) + ", " + Mathf.F1(y) + ", " + Mathf.F1(z) + ")"; }
+		public override string ToString() { return ToString("F1"); }
+		public string ToString(string format) { return "(" + Mathf.Format(x, format) + ", " + Mathf.Format(y, format) + ", " + Mathf.Format(z, format) + ")"; }
 	}
 
 	// Rotations; Euler angles apply z, then x, then y, in degrees.
@@ -208,10 +209,10 @@ namespace UnityEngine {
 		public static float Acos(float f) { return (float)Math.Acos(f); }
 		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
 
-		// One decimal, invariant culture; a value that rounds to zero prints as "0.0".
-		internal static string F1(float f) {
-			string s = f.ToString("F1", CultureInfo.InvariantCulture);
-			return s == "-0.0" ? "0.0" : s;
+		// Invariant culture; a value that rounds to zero prints without its minus sign.
+		internal static string Format(float f, string format) {
+			string s = f.ToString(format, CultureInfo.InvariantCulture);
+			return s.StartsWith("-") && float.Parse(s, CultureInfo.InvariantCulture) == 0 ? s.Substring(1) : s;
 		}
 	}
 

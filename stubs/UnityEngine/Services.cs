@@ -34,9 +34,11 @@ namespace UnityEngine {
 	public static class Input {
 		public static Gyroscope gyro = new Gyroscope();
 		static HashSet<KeyCode> keys = new HashSet<KeyCode>();
+		static HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 		static Dictionary<string, float> axes = new Dictionary<string, float>();
 
-		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
+		// True in the frame the key went down; a held key is down once.
+		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
 
 		// "Mouse X" / "Mouse Y": the drag of this frame, in pixels.
 		public static float GetAxis(string axisName) {
@@ -46,7 +48,9 @@ namespace UnityEngine {
 
 		public static void SetKey(KeyCode key, bool down) {
 			if (down) {
-				keys.Add(key);
+				if (keys.Add(key)) {
+					keysDown.Add(key);
+				}
 			} else {
 				keys.Remove(key);
 			}
@@ -54,10 +58,14 @@ namespace UnityEngine {
 
 		public static void SetAxis(string axisName, float value) { axes[axisName] = value; }
 
-		internal static void EndFrame() { axes.Clear(); }
+		internal static void EndFrame() {
+			axes.Clear();
+			keysDown.Clear();
+		}
 		internal static void Reset() {
 			axes.Clear();
 			keys.Clear();
+			keysDown.Clear();
 		}
 	}
 
