@@ -305,8 +305,9 @@ public class RuleTests
 		// the game's data with one target of level 12 moved off the grid
 		string resources = Player.resourcesFolder, moved = Path.Combine(Path.GetTempPath(), "sniper-tests", Guid.NewGuid().ToString("N"));
 		foreach (string file in Directory.GetFiles(resources, "*", SearchOption.AllDirectories)) {
-			Directory.CreateDirectory(Path.GetDirectoryName(moved + file.Substring(resources.Length)));
-			File.Copy(file, moved + file.Substring(resources.Length));
+			string copy = moved + file.Substring(resources.Length);
+			Directory.CreateDirectory(Path.GetDirectoryName(copy));
+			File.Copy(file, copy);
 		}
 		string level12 = Path.Combine(moved, "level", "level12.txt");
 		File.WriteAllText(level12, File.ReadAllText(level12).Replace("(4.0, 0.0, 58.0)", "(4.25, 0.0, 58.0)"));
