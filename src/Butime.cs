@@ -56,7 +56,7 @@ public class Butime : MonoBehaviour {
 		// The camera later trails 0.3 behind the bullet along the gun's forward.
 		followVec = -0.3f * (gun.forward);
 		vec=(MonoInstance<GlobeScript>.instance.fianlpoint - st).normalized;
-        // Gun type 3 uses the second bullet model, and upd1 also skips its spin.
+        // Gun type 3 uses the second bullet model, and moveBullet also skips its spin.
         if (MonoInstance<GlobeScript>.instance.guntype == 3)
         {
             bullet = Instantiate(bullet2, st, Quaternion.LookRotation(MonoInstance<GlobeScript>.instance.fianlpoint - st)) as GameObject;
@@ -128,15 +128,15 @@ public class Butime : MonoBehaviour {
 				camera.transform.position = Vector3.Slerp(camera.transform.position,bullet.transform.position + followVec,0.03f);
 			}
 		}
-		upd1();
+		moveBullet();
 		if(followFlag==0){
-			// Updated after upd1 so the comparison uses this frame's bullet position.
+			// Updated after moveBullet so the comparison uses this frame's bullet position.
 			predis = Mathf.Min(predis,Vector3.Distance(bullet.transform.position,camera.transform.position));
 		}
 		camBut.transform.position=transform.position;
 		camBut.transform.rotation=transform.rotation;
 	}
-	void upd1(){
+	void moveBullet(){
 
 		dis=(bullet.transform.position-st).magnitude;
 		if(MonoInstance<GlobeScript>.instance.guntype!=3)

@@ -110,9 +110,9 @@ public class DialogDaily : MonoBehaviour , OnButtonClickListener{
 			}
 			// Hides the background of the day being offered; earlier days get the claimed sprite.
 			bg[today].SetActiveRecursively(false);
-			CL(today);
+			showTodayReward(today);
 			// Tomorrow wraps to day 0 after day 6.
-			CL1((today+1)%7);
+			showTomorrowReward((today+1)%7);
 			buttonGet.transform.FindChild("Label").GetComponent<UILabel>().text = "Claim";
 			lightBg.active = true;
 		}else{
@@ -120,8 +120,8 @@ public class DialogDaily : MonoBehaviour , OnButtonClickListener{
 				bg[i].GetComponent<UISprite>().spriteName="ui_setting_qt04";
 				bg[i].GetComponent<UISprite>().MakePixelPerfect();
 			}
-			CL(day%7);
-			CL1((day+1)%7);
+			showTodayReward(day%7);
+			showTomorrowReward((day+1)%7);
 			buttonGet.transform.FindChild("Label").GetComponent<UILabel>().text = "Claimed";
 			lightBg.active = false;
 		}
@@ -147,7 +147,7 @@ public class DialogDaily : MonoBehaviour , OnButtonClickListener{
 	/// Chooses the reward icon for the current day; days 2 and 6 use the gun sprites sp3 and sp7
 	/// unless the gem fallback applies.
 	/// </summary>
-	private void CL(int today){
+	private void showTodayReward(int today){
 		if(today==2){//周三今日奖励
 			//第一件提示
 			if(GameData.GetGameData(DataName.gun+"9",0)==0||GameData.GetGameData(DataName.dailyGun1,0)==1){
@@ -185,9 +185,9 @@ public class DialogDaily : MonoBehaviour , OnButtonClickListener{
 	}
 
 	/// <summary>
-	/// Same choice as CL, applied to the tr sprites.
+	/// Same choice as showTodayReward, applied to the tr sprites.
 	/// </summary>
-	private void CL1(int today){//明天领取的奖励
+	private void showTomorrowReward(int today){//明天领取的奖励
 		if(today==2){//周三今日奖励
 			//第一件提示
 			if(GameData.GetGameData(DataName.gun+"9",0)==0||GameData.GetGameData(DataName.dailyGun1,0)==1){

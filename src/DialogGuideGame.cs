@@ -23,10 +23,10 @@ public class DialogGuideGame : MonoBehaviour {
 	/// </summary>
 	private void Start () {
 		GameData.SetGameData(DataName.guide+"level4",1);
-		int invincibleNum = GameData.GetGameData(DataName.propsNum+"4004",0);
-		GameData.SetGameData(DataName.propsNum+"4004",invincibleNum+2);
+		int infiniteNum = GameData.GetGameData(DataName.propsNum+"4004",0);
+		GameData.SetGameData(DataName.propsNum+"4004",infiniteNum+2);
 		// The UI is given the new count directly since it was computed here.
-		MonoInstance<GlobeScript>.instance.UIplay.setPropsNum(3,invincibleNum+2);
+		MonoInstance<GlobeScript>.instance.UIplay.setPropsNum(3,infiniteNum+2);
 		init();
 	}
 

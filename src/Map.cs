@@ -119,8 +119,7 @@ public class Map : MonoBehaviour
 		// characters.
 		ans = ans + "#" + Application.loadedLevelName[4];		//第几个场景
 		
-		string iOSDataPath = Application.dataPath;
-		string path = iOSDataPath + "/Resources/level/";
+		string path = Application.dataPath + "/Resources/level/";
 		// The level folder must already exist. An existing file of the same name is replaced.
 		System.IO.File.WriteAllText(path + dataname + ".txt", ans);//写入文件
 	}

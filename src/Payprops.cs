@@ -21,8 +21,8 @@ public class Payprops:MonoBehaviour
         // 0.
         for (int i = 0; i < 4; i++)
         {
-            int isNull = i + 1;
-            GlobeScript.instance.UIplay.setPropsNum(i,GameData.GetGameData(DataName.propsNum + "400" + isNull,0));
+            int propNum = i + 1;
+            GlobeScript.instance.UIplay.setPropsNum(i,GameData.GetGameData(DataName.propsNum + "400" + propNum,0));
         }
     }
 	void Update () 
