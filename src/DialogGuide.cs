@@ -40,7 +40,7 @@ public class DialogGuide : MonoBehaviour {
 		gameObject.SetActiveRecursively(true);
 		// Records that this guide was shown, keyed by its numeric type.
 		GameData.SetGameData(DataName.guide+((int)guideType).ToString(),1);
-		if((int)guideType==0){
+		if(guideType==GuideType.firstMain){
 			hand2.active=false;
 			bg.transform.localPosition = new Vector3(bg.transform.localPosition.x,60,bg.transform.localPosition.z);
 			initRect(650,4,140,60);

@@ -22,8 +22,8 @@ public class DialogQuit : MonoBehaviour, OnButtonClickListener {
 		if (buttonId == 0) //yes
         {
 			// The energy reminder is scheduled only when notifications are on and life is not
-			// exactly 10, so a player at that count gets no energy reminder.
-			if (Globedata.notification && GameData.GetLifeNum() != 10)
+			// full, so a player at lifeMax gets no energy reminder.
+			if (Globedata.notification && GameData.GetLifeNum() != GameData.lifeMax)
             {
 				Platform.setNotification(Notification.Energy, true, GameData.GetFillTime(),
 				                         Notification.Energy + string.Empty, Platform.notification[0]);

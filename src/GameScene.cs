@@ -536,9 +536,9 @@ public class GameScene : MonoBehaviour, OnButtonClickListener, OnButtonPressList
 	{
 		if(isFocus == false)
 		{
-			// The energy reminder is scheduled only when lives are not at 10, and it fires after
+			// The energy reminder is scheduled only when lives are not at lifeMax, and it fires after
 			// GetFillTime.
-			if(Globedata.notification && GameData.GetLifeNum() != 10)
+			if(Globedata.notification && GameData.GetLifeNum() != GameData.lifeMax)
 			{
 				Platform.setNotification(Notification.Energy, true, GameData.GetFillTime(), Notification.Energy + string.Empty, Platform.notification[0]);
 			}

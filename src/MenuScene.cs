@@ -492,10 +492,9 @@ public class MenuScene : MonoBehaviour , OnButtonClickListener
 				if (MonoInstance<GlobeMenu>.instance.menuType != MenuType.gunShop) {
 					return;
 				}
-				// This compares the gun number against the value 31. When the stored flag for "31"
-				// is still 0, the player is sent to the reward screen instead of buying, with
-				// isMainFlag set.
-				if ((MonoInstance<GlobeMenu>.instance.gunNum == BUTTON_GunLeft) && (GameData.GetGameData (DataName.gun + "31", 0) == 0)) {
+				// Gun 31 is won on the wheel: while its stored flag is still 0, the player is sent to
+				// the reward screen instead of buying, with isMainFlag set.
+				if ((MonoInstance<GlobeMenu>.instance.gunNum == 31) && (GameData.GetGameData (DataName.gun + "31", 0) == 0)) {
 					MonoInstance<GlobeMenu>.instance.UI.setHide (MonoInstance<GlobeMenu>.instance.menuType);
 					MonoInstance<GlobeMenu>.instance.menuType = MenuType.reward;
 					MonoInstance<GlobeMenu>.instance.UI.isMainFlag = true;
@@ -749,9 +748,8 @@ public class MenuScene : MonoBehaviour , OnButtonClickListener
 		GameHelper.InitButtonClickListener (MonoInstance<GlobeMenu>.instance.UI.uiGetter.buttonMoney, BUTTON_Money, this);
 		GameHelper.InitButtonClickListener (MonoInstance<GlobeMenu>.instance.UI.uiGetter.buttonGun, BUTTON_Gun, this);
 		GameHelper.InitButtonClickListener (MonoInstance<GlobeMenu>.instance.UI.uiGetter.buttonInterCombine, BUTTON_InterCombine, this);
-		// BUTTON_TaskPlay (15) is used here only as the count: it registers fifteen special-game
-		// buttons with ids 42 to 56, which must match the range in isSpeGame.
-		for (int i = 0; i < BUTTON_TaskPlay; i++) {
+		// Fifteen special-game buttons get ids 42 to 56, the range isSpeGame checks.
+		for (int i = 0; i < 15; i++) {
 			GameHelper.InitButtonClickListener (MonoInstance<GlobeMenu>.instance.UI.uiGetter.buttonSpeGame [i], BUTTON_SpeGame + i, this);
 		}
 		GameHelper.InitButtonClickListener (MonoInstance<GlobeMenu>.instance.UI.uiGetter.buttonSpeReset, BUTTON_SpeReset, this);
@@ -899,9 +897,9 @@ public class MenuScene : MonoBehaviour , OnButtonClickListener
 	void OnApplicationFocus (bool isFocus)
 	{
 		if (!isFocus) {
-			// The energy reminder is only set when the life count is not 10, using the fill time
+			// The energy reminder is only set when the life count is below lifeMax, using the fill time
 			// that is left as its delay.
-			if (Globedata.notification && (GameData.GetLifeNum () != 10)) {
+			if (Globedata.notification && (GameData.GetLifeNum () != GameData.lifeMax)) {
 				Platform.setNotification (Notification.Energy, true, GameData.GetFillTime (), Notification.Energy + "", Platform.notification [0]);
 			}
 			// A bonus day count of -1 means no daily data, so the daily reminder is switched off

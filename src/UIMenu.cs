@@ -67,7 +67,7 @@ public class UIMenu : MonoBehaviour {
 			return;
 		}
 		int num = GameData.GetLifeNum();
-		if(num == 10){
+		if(num == GameData.lifeMax){
 			float cd = GameData.GetGameData(DataName.freeTime, 1800f);
 			if(cd > 0){
 				uiGetter.labelPowerTime.GetComponent<UILabel>().text = " INFINITY";
@@ -77,7 +77,7 @@ public class UIMenu : MonoBehaviour {
 		}else{
 			uiGetter.labelPowerTime.GetComponent<UILabel>().text = Utils.getFillTime(GameData.GetFillTime());
 		}
-		for(int i  = 0; i < 10; i++){
+		for(int i  = 0; i < GameData.lifeMax; i++){
 			if(i < num){
 				uiGetter.spritePower[i].SetActiveRecursively(true);
 			}else{
