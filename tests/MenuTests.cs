@@ -1,4 +1,4 @@
-// Tests of the menu's jobs, driven through the host as a player does.
+// Tests of the menu, driven through the host as a player does.
 using System;
 using System.Linq;
 using UnityEngine;

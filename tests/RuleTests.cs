@@ -1,4 +1,4 @@
-// Tests of the rules the jobs rest on: energy, gun stats, the wheel, the daily calendar, combine, task locks,
+// Tests of the rules the game rests on: energy, gun stats, the wheel, the daily calendar, combine, task locks,
 // victory stars, the combo, the score label, MyQueue, Utils' parsers and formats, and the level file round trip.
 using System;
 using System.IO;
