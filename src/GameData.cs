@@ -180,9 +180,7 @@ public class GameData
 		{
 			return 0;
 		}
-		long start = long.Parse(GetGameData(DataName.fillTime, DateTime.Now.Ticks.ToString()));
-		long pass = (DateTime.Now.Ticks - start) / TimeSpan.TicksPerSecond;
-		return (int)Math.Min(fillSpace, Math.Max(0, fillSpace - pass));
+		return secondsLeft(DataName.fillTime, fillSpace);
 	}
 
 	/// <summary>
@@ -228,9 +226,15 @@ public class GameData
 	/// </summary>
 	public static int GetSaleTime()
 	{
-		long start = long.Parse(GetGameData(DataName.saleTime, DateTime.Now.Ticks.ToString()));
+		return secondsLeft(DataName.saleTime, saleSpace);
+	}
+
+	// Seconds left of span since the ticks saved under name, from span down to 0.
+	static int secondsLeft(DataName name, int span)
+	{
+		long start = long.Parse(GetGameData(name, DateTime.Now.Ticks.ToString()));
 		long pass = (DateTime.Now.Ticks - start) / TimeSpan.TicksPerSecond;
-		return (int)Math.Min(saleSpace, Math.Max(0, saleSpace - pass));
+		return (int)Math.Min(span, Math.Max(0, span - pass));
 	}
 
 	/// <summary>
